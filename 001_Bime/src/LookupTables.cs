@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using Garvilin.Tools;
-using Garvilin.DesktopTools;
 
 /// <summary>
 /// Both callbacks pass handles and message parameters as int, which holds a 32-bit Windows value

@@ -26,7 +26,7 @@ namespace Garvilin
                 return;
             int colInd = this.CurrentCell.ColumnIndex;
             int rowInd = this.CurrentCell.RowIndex;
-                // The last cell of the last row gets no wrap and takes the Left branch instead.
+                // The last cell of the last row gets no wrap and stays where it is.
                 if (colInd == this.Columns.Count - 1 && rowInd != this.Rows.Count - 1)
                 {
                     // Home moves to the first column of the current row, then Down steps one row,
@@ -35,7 +35,7 @@ namespace Garvilin
                     base.ProcessDataGridViewKey(new KeyEventArgs(Keys.Down));
                 }
                 else
-                    base.ProcessDataGridViewKey(new KeyEventArgs(Keys.Left));
+                    this.CurrentCell = this[System.Math.Min(colInd + 1, this.Columns.Count - 1), rowInd];
         }
     }
 }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Data.OleDb;
 using System.Data;
-using Control.Forms;
 using Persia;
 
 namespace Bime
@@ -1620,7 +1619,7 @@ namespace Bime
                 }
                 else if (ret_chk == 3)
                 {
-                    ret = ERR_DAT_DAY3;
+                    ret = ERR_DAT_DAY1;
                 }
                 else if (ret_chk == 4)
                 {
@@ -1628,7 +1627,7 @@ namespace Bime
                 }
                 else if (ret_chk == 5)
                 {
-                    ret = ERR_DAT_DAY1;
+                    ret = ERR_DAT_DAY3;
                 }
                 else if (ret_chk == 6)
                 {
@@ -1664,7 +1663,7 @@ namespace Bime
                 }
                 else if (ret_chk == 3)
                 {
-                    ret = ERR_DAT_DAY3;
+                    ret = ERR_DAT_DAY1;
                 }
                 else if (ret_chk == 4)
                 {
@@ -1672,7 +1671,7 @@ namespace Bime
                 }
                 else if (ret_chk == 5)
                 {
-                    ret = ERR_DAT_DAY1;
+                    ret = ERR_DAT_DAY3;
                 }
                 else if (ret_chk == 6)
                 {

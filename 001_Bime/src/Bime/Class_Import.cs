@@ -7,7 +7,6 @@ using System.Linq;
 using System.IO;
 using System.Data.Common;
 using System.Windows.Forms.VisualStyles;
-using ExtendedControls;
 using ConvertToExcel;
 using System.IO.Compression;
 using System.Security.Cryptography;
@@ -897,7 +896,7 @@ namespace Bime
                 {
                     // Copies the sheet into Main2 inside the application's own database file, so
                     // that it can be read with the same Select helper.
-                    myCommand.CommandText = "SELECT * INTO [MS Access;Database=" + AppDomain.CurrentDomain.BaseDirectory + "darman8.mdb;PWD=DB_PASSWORD_PLACEHOLDER].[Main2] FROM [sheet1$]";
+                    myCommand.CommandText = "SELECT * INTO [MS Access;Database=" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "darman8.mdb") + ";PWD=DB_PASSWORD_PLACEHOLDER].[Main2] FROM [sheet1$]";
                     myCommand.Connection = myexcelConncheck;
                     myexcelConncheck.Open();
                     myCommand.ExecuteNonQuery();
@@ -1291,7 +1290,7 @@ namespace Bime
             {
                 try
                 {
-                    myCommand.CommandText = "SELECT * INTO [MS Access;Database=" + AppDomain.CurrentDomain.BaseDirectory + "darman8.mdb;PWD=DB_PASSWORD_PLACEHOLDER].[Main2] FROM [sheet1$]";
+                    myCommand.CommandText = "SELECT * INTO [MS Access;Database=" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "darman8.mdb") + ";PWD=DB_PASSWORD_PLACEHOLDER].[Main2] FROM [sheet1$]";
                     myCommand.Connection = myexcelConncheck;
                     myexcelConncheck.Open();
                     myCommand.ExecuteNonQuery();
