@@ -57,7 +57,7 @@ namespace Microsoft.Reporting.WinForms
             grid.ReadOnly = true;
             grid.AllowUserToAddRows = false;
             grid.AllowUserToDeleteRows = false;
-            grid.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCells;
+            grid.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill;
             message.Dock = DockStyle.Top;
             message.Visible = false;
             Controls.Add(grid);

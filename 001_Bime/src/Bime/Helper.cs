@@ -113,20 +113,20 @@ namespace Bime
             using (XmlWriter writer = XmlWriter.Create(path, settings))
             {
                 writer.WriteProcessingInstruction("mso-application", "progid=\"Excel.Sheet\"");
-                writer.WriteStartElement("Workbook", ss);
+                writer.WriteStartElement("", "Workbook", ss);
                 writer.WriteAttributeString("xmlns", "ss", null, ss);
                 foreach (DataTable dt in ds.Tables)
                 {
-                    writer.WriteStartElement("Worksheet", ss);
+                    writer.WriteStartElement("", "Worksheet", ss);
                     writer.WriteAttributeString("Name", ss, dt.TableName);
-                    writer.WriteStartElement("Table", ss);
-                    writer.WriteStartElement("Row", ss);
+                    writer.WriteStartElement("", "Table", ss);
+                    writer.WriteStartElement("", "Row", ss);
                     foreach (DataColumn column in dt.Columns)
                         WriteCell(writer, column.ColumnName);
                     writer.WriteEndElement();
                     foreach (DataRow row in dt.Rows)
                     {
-                        writer.WriteStartElement("Row", ss);
+                        writer.WriteStartElement("", "Row", ss);
                         foreach (object item in row.ItemArray)
                             WriteCell(writer, item.ToString());
                         writer.WriteEndElement();
@@ -140,8 +140,8 @@ namespace Bime
 
         private static void WriteCell(XmlWriter writer, string value)
         {
-            writer.WriteStartElement("Cell", ss);
-            writer.WriteStartElement("Data", ss);
+            writer.WriteStartElement("", "Cell", ss);
+            writer.WriteStartElement("", "Data", ss);
             writer.WriteAttributeString("Type", ss, "String");
             writer.WriteString(value);
             writer.WriteEndElement();
