@@ -13,14 +13,14 @@ namespace Bime.Tests
         private readonly Class_Main main = new Class_Main();
         private readonly List<string> messages = new List<string>();
 
-        private void Run(Action<frmSMain2> menuItem)
+        private void Run(Action<frmSMain2> menuItem, DialogResult firstRowAnswer = DialogResult.OK)
         {
             using (frmSMain2 form = new frmSMain2())
             {
                 TestData.Answer(() => menuItem(form), dialog =>
                 {
-                    messages.Add(TestData.Text(dialog));
-                    return DialogResult.OK;
+                    messages.Add(dialog is FormTrustInformation ? dialog.Text : TestData.Text(dialog));
+                    return dialog.Text == "توجه" ? firstRowAnswer : DialogResult.OK;
                 });
             }
         }
@@ -107,6 +107,23 @@ namespace Bime.Tests
             Assert.Equal("002345678700", head.RadifBimehShodeh_Num);
             Assert.Equal("علی", head.FName);
             Assert.Equal("13600101", head.BirthDat);
+        }
+
+        [Fact]
+        public void A_bad_first_row_is_shown_first_and_the_guide_stops_the_import()
+        {
+            TestData.Clear();
+            string[] header = Enumerable.Range(1, 19).Select(i => "ستون " + i).ToArray();
+            string path = Sheet("first_row.xls", header,
+                new[] { "1001", "علی", "رضایی", "", "13600101", "123", "0023456787", "13900101", "1", "2", "01", "1", "456", "0", "", "", "09121234567", TestData.Iban, "" });
+
+            Run(form => form.ImportExcelFile(path, false), DialogResult.Yes);
+
+            Assert.Equal(3, messages.Count);
+            Assert.StartsWith("کاربر گرامی\nسطر اول فایل بررسی شد", messages[0]);
+            Assert.Contains(new Class_Errors().Select("009"), messages[0]);
+            Assert.Equal("راهنمای تهیه فایل اکسل", messages[1]);
+            Assert.Equal("تعداد 0 ردیف انتقال یافت", messages[2]);
         }
 
         [Fact]

@@ -1118,7 +1118,7 @@ namespace Bime
                                         // Only the first data row is run through MainControl.
                                         // Choosing the guide or cancel ends the loop, and rows
                                         // already inserted stay in place.
-                                        if (i == 1)
+                                        if (i == (flag ? 0 : 1))
                                         {
                                             string strerr = controlclass.MainControl(f, ListType);
                                             if (strerr.Length > 5)
@@ -1458,7 +1458,7 @@ namespace Bime
                                     f.PersonnelCode = f.RadifBimehShodeh_Num;
                                     // Only the first data row is checked with MainControlChilds.
                                     // The guide and cancel choices stop the import.
-                                    if (i == 1)
+                                    if (i == (flag ? 0 : 1))
                                     {
                                         string strerr = controlclass.MainControlChilds(f);
                                         if (strerr.Length > 5)
