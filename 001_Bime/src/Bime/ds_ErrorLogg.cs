@@ -1,5 +1,4 @@
 using System.Data;
-using System.Data.OleDb;
 
 namespace Bime
 {
@@ -32,7 +31,7 @@ namespace Bime
 namespace Bime.ds_ErrorLoggTableAdapters
 {
     /// <summary>
-    /// Reads LogErrors into ds_ErrorLogg.ErrLogDS through the program's connection setting.
+    /// Reads LogErrors into ds_ErrorLogg.ErrLogDS through Class_Connect, the program's connection.
     /// </summary>
     public class ErrLogDSTableAdapter
     {
@@ -44,9 +43,9 @@ namespace Bime.ds_ErrorLoggTableAdapters
             {
                 dataTable.Clear();
             }
-            OleDbConnection connection = new OleDbConnection(Properties.Settings.Default.CNString);
-            OleDbDataAdapter adapter = new OleDbDataAdapter(new OleDbCommand("SELECT ErrCode, ErrDes, RadifBimehShodeh FROM LogErrors", connection));
-            return adapter.Fill(dataTable);
+            DataTable dt = new Class_Connect().Select("SELECT ErrCode, ErrDes, RadifBimehShodeh FROM LogErrors");
+            dataTable.Load(dt.CreateDataReader());
+            return dt.Rows.Count;
         }
     }
 }
