@@ -70,6 +70,22 @@ namespace Bime.Tests
         }
 
         [Fact]
+        public void Non_digit_personnel_code_account_phone_and_iban_are_reported_not_thrown()
+        {
+            Class_Main.MainFeilds head = TestData.Person("001234567900", "001234567900", "01", "0012345679");
+            head.PersonnelCode = "12a4";
+            head.Bank_Type_ID = 1;
+            head.Bank_Account_Number = "123456789012a";
+            head.Tell_Number = "021-88888888";
+            head.IBAN_NUM = "IR27017000000010032420000A";
+            string found = control.MainControl(head, 0);
+            Assert.Contains(errors.Select("005"), found);
+            Assert.Contains(control.CntrlACCOUNT_CODE("", 1), found);
+            Assert.Contains(errors.Select("10010"), found);
+            Assert.Contains(errors.Select("1011"), found);
+        }
+
+        [Fact]
         public void Names_take_Persian_letters_only()
         {
             Assert.Equal("", control.CntrlNam("علی اکبر"));

@@ -51,6 +51,8 @@ namespace Bime.Tests
             second.PersonnelCode = "22";
             spouse.CodeJensiat_FK = "2";
             TestData.Store(first, second, spouse, orphan);
+            TestData.Sql("update Main set BANK_ID = '', MaritalStatus = '', FirstInsuranceId = '', MOBILE_NUM = '', IBAN_NUM = '' where RadifBimehShodeh = '2200'");
+            TestData.Sql("update Main set RadifBimehShodehAsli = ' 1100 ' where RadifBimehShodeh = '1101'");
             Class_PolicyHolder.PolicyFeilds policy = new Class_PolicyHolder.PolicyFeilds();
             policy.Name = "شرکت قدیم";
             policy.ContractNum = "1390/100/1/1";
@@ -64,7 +66,10 @@ namespace Bime.Tests
             Run(form => form.ImportAccessFile(oldFile));
 
             Assert.Equal(new[] { "001234567901" }, main.GetAll_SubMain("001234567900").Rows.Cast<DataRow>().Select(r => r["RadifBimehShodeh"].ToString()));
-            Assert.NotNull(main.GetParent("123456789100"));
+            Class_Main.MainFeilds withoutBank = new Class_Main.MainFeilds();
+            main.GetOnce("22", withoutBank);
+            Assert.Equal(new object[] { "123456789100", "", "", 0, 0 },
+                new object[] { withoutBank.RadifBimehShodeh_Num, withoutBank.Mob_Number, withoutBank.IBAN_NUM, withoutBank.Marital_Cod, withoutBank.Insrnc_IdFk });
             Assert.Equal("3", new Class_PolicyHolder().CountAll());
             Assert.StartsWith("تعداد1رديف", frmSMain2.LastAlertMSG);
             Assert.Equal(new[] { frmSMain2.LastAlertMSG }, messages);
@@ -110,6 +115,26 @@ namespace Bime.Tests
         }
 
         [Fact]
+        public void Blank_extra_columns_are_dropped_and_a_row_with_a_bad_bank_type_is_reported()
+        {
+            TestData.Clear();
+            string[] header = Enumerable.Range(1, 21).Select(i => "ستون " + i).ToArray();
+            string path = Sheet("extra_columns.xls", header,
+                new[] { "1001", "علی", "رضایی", "حسن", "13600101", "123", "0023456787", "13900101", "1", "2", "01", "1", "456", "", "", "0", "0123456789012", "02188888888", "09121234567", TestData.Iban, "14001229" },
+                new[] { "1002", "مریم", "احمدی", "رضا", "13650202", "456", "0034567895", "13920101", "2", "1", "01", "1", "789", "", "", "ملی", "", "", "09351234567", "", "" });
+
+            Run(form => form.ImportExcelFile(path, false));
+
+            Assert.Equal(3, messages.Count);
+            Assert.StartsWith("تعداد1رديف", messages[0]);
+            Assert.Equal("تعداد 1 ردیف انتقال یافت", messages[2]);
+            Class_Main.MainFeilds head = new Class_Main.MainFeilds();
+            main.GetOnce("1001", head);
+            Assert.Equal(new[] { "0123456789012", "02188888888", "14001229" }, new[] { head.Bank_Account_Number, head.Tell_Number, head.ExpDate });
+            Assert.Null(main.GetParent("1002"));
+        }
+
+        [Fact]
         public void A_bad_first_row_is_shown_first_and_the_guide_stops_the_import()
         {
             TestData.Clear();
@@ -142,6 +167,27 @@ namespace Bime.Tests
             DataTable family = main.GetAll_SubMain("001234567900");
             Assert.Equal(new[] { "001234567901 02 2", "001234567902 03 1" },
                 family.Rows.Cast<DataRow>().Select(r => r["RadifBimehShodeh"] + " " + r["CodeNesbat"] + " " + r["CodeJensiat"]));
+        }
+
+        [Fact]
+        public void A_dependant_finds_its_head_by_national_code_and_a_row_with_a_bad_cell_is_reported()
+        {
+            TestData.Clear();
+            TestData.Store(TestData.Person("001010567000", "001010567000", "01", "0010105670"));
+            string errorFile = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Desktop), "Family_Error_1395_123_45_6_" + DateTime.Now.ToShortDateString().Replace("/", "_") + ".xls");
+            File.Delete(errorFile);
+            string[] header = Enumerable.Range(1, 13).Select(i => "ستون " + i).ToArray();
+            string path = Sheet("family_bad_cell.xls", header,
+                new[] { "0010105670", "همسر", "زهرا", "رضایی", "محمد", "13620303", "555", "0045678901", "تحت تکفل", "متاهل", "تامین اجتماعی", "456", "" },
+                new[] { "001010567000", "پسر", "رضا", "رضایی", "علی", "13900404", "666", "0056789017", "تحت تکفل", "", "تامین اجتماعی", "456", "" });
+
+            Run(form => form.ImportExcelFile(path, true));
+
+            Assert.Equal(3, messages.Count);
+            Assert.StartsWith("تعداد1رديف", messages[0]);
+            Assert.Equal("تعداد 1 ردیف انتقال یافت", messages[2]);
+            Assert.Equal(new[] { "001010567001" }, main.GetAll_SubMain("001010567000").Rows.Cast<DataRow>().Select(r => r["RadifBimehShodeh"].ToString()));
+            Assert.Contains("0056789017", File.ReadAllText(errorFile));
         }
     }
 }

@@ -50,15 +50,18 @@ namespace Bime.Tests
         }
 
         [Fact]
-        public void Deleting_a_head_deletes_its_dependants()
+        public void Deleting_a_head_deletes_its_dependants_and_deleting_all_family_keeps_the_heads()
         {
             TestData.Clear();
             TestData.Store(TestData.Person("001234567900", "001234567900", "01", "0012345679"),
                 TestData.Person("001234567901", "001234567900", "02", "0023456787"),
-                TestData.Person("123456789100", "123456789100", "01", "1234567891"));
+                TestData.Person("123456789100", "123456789100", "01", "1234567891"),
+                TestData.Person("123456789101", "123456789100", "03", "0034567895"));
 
             main.Delete("001234567900");
+            Assert.Equal(new[] { "123456789100", "123456789101" }, main.GetAll().Rows.Cast<DataRow>().Select(r => r["RadifBimehShodeh"].ToString()));
 
+            main.DeleteAllFamily();
             Assert.Equal(new[] { "123456789100" }, main.GetAll().Rows.Cast<DataRow>().Select(r => r["RadifBimehShodeh"].ToString()));
         }
 
@@ -136,6 +139,8 @@ namespace Bime.Tests
             holder.UpdateAfterImport(policy);
             holder.GetOnce(read);
             Assert.Equal("0", read.InfoStat);
+
+            Assert.ThrowsAny<System.Exception>(() => holder.Update(new Class_PolicyHolder.PolicyFeilds()));
         }
 
         [Fact]

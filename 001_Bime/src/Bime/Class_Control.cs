@@ -307,9 +307,7 @@ namespace Bime
                     }
                     else
                     {
-                        // A bad nationality code fails the row but leaves FlagDat unchanged. The
-                        // logged text is then whatever message an earlier field produced, or "" if
-                        // no other field failed.
+                        FlagDat = CntrlSubordinateCod(dttLogCount.Rows[i]["SubordinateCode"].ToString());
                         flg = false;
                         flagCnt++;
                     }
@@ -875,9 +873,9 @@ namespace Bime
         }
         public void Set_Err_Num()
         {
-            // All messages are loaded once, when the instance is created. Some check methods later
-            // replace ERR_NAM, ERR_LAST_NAM and ERR_FATHER_NAM with their longer variants, and
-            // those stay in place for the rest of this instance's life.
+            // All messages are loaded once, when the instance is created. The name checks read
+            // their longer variants when needed and leave ERR_NAM, ERR_LAST_NAM and ERR_FATHER_NAM
+            // as loaded here.
             ERR_DAT = ErrorClass.Select("001");
             ERR_DAT_CMPR = ErrorClass.Select("0009");
             ERR_MELLI_COD = ErrorClass.Select("002");
@@ -1225,7 +1223,10 @@ namespace Bime
                 myAccess.Open();
                 object result_Temp = mycmd_Temp.ExecuteScalar();
                 if (result_Temp.ToString() == P_Prs_Code)
+                {
+                    myAccess.Close();
                     return false;
+                }
             }
             myAccess.Close();
             if (Res == 0)
@@ -1263,7 +1264,10 @@ namespace Bime
                 object result_Radif = mycmd_Radif.ExecuteScalar();
                 object result_Prs = mycmd_Prs.ExecuteScalar();
                 if (result_Radif.ToString() == RadifBimeParam || result_Prs.ToString() == RadifBimeParam)
+                {
+                    myAccess.Close();
                     return true;
+                }
             }
             myAccess.Close();
             if (Res == "0")
@@ -1303,7 +1307,10 @@ namespace Bime
                 // same dependant under the same main insured row. result_Radif is compared as an
                 // object, so a non-string column value never equals the string.
                 if (P_InsuredNumber.Equals(result_Radif) && P_Main_InsuredNumber.Equals(result_Prs.ToString()))
+                {
+                    myAccess.Close();
                     return false;
+                }
             }
             myAccess.Close();
             if (Res == "0")
@@ -1355,7 +1362,10 @@ namespace Bime
                    (result_Radif.ToString().Equals(P_MelliCod + "00") && result_Prs.Equals(PersonelCode)
                    && RadifBimeParam.Equals(result_Radif)) ||
                    (RadifBimeParam.Equals(result_Radif) && PersonelCode.Equals(result_RadifAsli.ToString())))
+                {
+                    myAccess.Close();
                     return true;
+                }
             }
             myAccess.Close();
             if (Res == "0")
@@ -1528,8 +1538,7 @@ namespace Bime
             }
             else if (P_Nam.Length < 2)
             {
-                ERR_NAM = ErrorClass.Select("000201");
-                ret = ERR_NAM;
+                ret = ErrorClass.Select("000201");
             }
             for (int i = 0; P_Nam != null && i < P_Nam.Length; i++)
             {
@@ -1544,8 +1553,7 @@ namespace Bime
                 }
                 else
                 {
-                    ERR_NAM = ErrorClass.Select("000201");
-                    ret = ERR_NAM;
+                    ret = ErrorClass.Select("000201");
                 }
 
             }
@@ -1565,8 +1573,7 @@ namespace Bime
             }
             else if (P_Family.Length < 2)
             {
-                ERR_LAST_NAM = ErrorClass.Select("000301");
-                ret = ERR_LAST_NAM;
+                ret = ErrorClass.Select("000301");
             }
             // The same character rule as for first names applies here, with message 000301.
             for (int i = 0; P_Family != null && i < P_Family.Length; i++)
@@ -1580,8 +1587,7 @@ namespace Bime
                 }
                 else
                 {
-                    ERR_LAST_NAM = ErrorClass.Select("000301");
-                    ret = ERR_LAST_NAM;
+                    ret = ErrorClass.Select("000301");
                 }
             }
             return ret;
@@ -1768,10 +1774,10 @@ namespace Bime
             {
                 if (string.IsNullOrEmpty(ACCOUNT_CODE))
                     return ERR_ACCOUNT_CODE;
-                // long.Parse runs before Is_Valid_Num, so a non-numeric account number throws
-                // instead of returning the message. The account number must be 13 or 14 characters
-                // long.
-                if ((long.Parse(ACCOUNT_CODE) == 0 || !this.Is_Valid_Num(ACCOUNT_CODE)) && (ACCOUNT_CODE == null || ACCOUNT_CODE == ""))
+                // Is_Valid_Num runs before long.Parse, so a non-numeric account number returns
+                // the message. An all-zero account number fails too. The account number must be 13
+                // or 14 characters long.
+                if ((!this.Is_Valid_Num(ACCOUNT_CODE) || long.Parse(ACCOUNT_CODE) == 0) || (ACCOUNT_CODE == null || ACCOUNT_CODE == ""))
                 {
                     ret = ERR_ACCOUNT_CODE;
                 }
@@ -1791,7 +1797,7 @@ namespace Bime
                 return ERR_CARD_NUM;
             else
             {
-                if ((long.Parse(Card_Num) == 0 || !this.Is_Valid_Num(Card_Num)) && (Card_Num == null || Card_Num == ""))
+                if ((!this.Is_Valid_Num(Card_Num) || long.Parse(Card_Num) == 0) || (Card_Num == null || Card_Num == ""))
                 {
                     ret = ERR_CARD_NUM;
                 }
@@ -1834,9 +1840,9 @@ namespace Bime
 
 
                 // A 28-digit number still fits in decimal, whose maximum is about 7.9e28, so no
-                // precision is lost before the modulo. A non-digit character makes decimal.Parse
-                // throw, and this method has no catch of its own.
-                decimal rem = decimal.Parse(Iban_Temp);
+                // precision is lost before the modulo. A non-digit character gives 0, which fails
+                // the check below.
+                decimal rem = this.Is_Valid_Num(Iban_Temp) ? decimal.Parse(Iban_Temp) : 0;
                 // The IBAN is valid only when the rearranged number leaves a remainder of exactly
                 // 1 when divided by 97.
                 if (rem % 97 != 1)
@@ -1858,7 +1864,7 @@ namespace Bime
                 return ret;
             else
             {
-                if (Tell == null || Tell == "" || Int64.Parse(Tell) == 0 || !this.Is_Valid_Num(Tell))
+                if (Tell == null || Tell == "" || !this.Is_Valid_Num(Tell) || Int64.Parse(Tell) == 0)
                 {
                     ret = ERR_Tell;
                 }
@@ -2038,9 +2044,8 @@ namespace Bime
         public string CntrlPersonel_Cod(string P_Personel_Cod)
         {
             string ret = "";
-            // decimal.Parse runs before Is_Valid_Num, so non-numeric text throws to the caller
-            // rather than returning the message.
-            if (P_Personel_Cod == null || P_Personel_Cod == "" || decimal.Parse(P_Personel_Cod) == 0 || !this.Is_Valid_Num(P_Personel_Cod))
+            // Is_Valid_Num runs before decimal.Parse, so non-numeric text returns the message.
+            if (P_Personel_Cod == null || P_Personel_Cod == "" || !this.Is_Valid_Num(P_Personel_Cod) || decimal.Parse(P_Personel_Cod) == 0)
             {
                 ret = ERR_PERESONEL_COD;
             }
@@ -2111,8 +2116,7 @@ namespace Bime
             }
             else if (P_FatherNam.Length < 2)
             {
-                ERR_FATHER_NAM = ErrorClass.Select("009001");
-                ret = ERR_FATHER_NAM;
+                ret = ErrorClass.Select("009001");
             }
             for (int i = 0; P_FatherNam != null && i < P_FatherNam.Length; i++)
             {
@@ -2124,8 +2128,7 @@ namespace Bime
                 }
                 else
                 {
-                    ERR_FATHER_NAM = ErrorClass.Select("009001");
-                    ret = ERR_FATHER_NAM;
+                    ret = ErrorClass.Select("009001");
                 }
             }
             return ret;

@@ -292,14 +292,8 @@ namespace Bime
             DataTable DtableExist = this.GetAll();
             MyClassConnect.Close();
            
-            // One MainFeilds instance is reused for every row. Any field a row does not set keeps
-            // the previous row's value.
-            Class_Main.MainFeilds f = new Class_Main.MainFeilds();
             string codeN = "";
             int errCount = 0;
-            f.EmplDat = "";
-            f.Father_Fnam = "";
-            f.ExpDate = "";
             // The error table mirrors the source columns, but as strings named by caption, so that
             // it can hold raw rows for the spreadsheet export.
             DataTable ErrorDt = DtableExist.Clone();
@@ -329,6 +323,12 @@ namespace Bime
              
             for (int i = 0; i < DtableExist.Rows.Count; i++)
             {
+                // Each row starts from a new MainFeilds, so a field the row does not set stays at
+                // its default instead of keeping the previous row's value.
+                Class_Main.MainFeilds f = new Class_Main.MainFeilds();
+                f.EmplDat = "";
+                f.Father_Fnam = "";
+                f.ExpDate = "";
                 try
                 {
                     // Strips the pieces of scientific notation (such as 1.2e+11) that spreadsheets
@@ -362,8 +362,7 @@ namespace Bime
                         f.Tell_Number = controlclass.ReplaceByNum(DtableExist.Rows[i]["TEL_NUM"].ToString());
                         f.Mob_Number = controlclass.ReplaceByNum(DtableExist.Rows[i]["MOBILE_NUM"].ToString());
                         f.ActiveFlag = DtableExist.Rows[i]["ActiveFlag"].ToString();
-                        // Janbazi_Percent keeps its value from the previous row when this column
-                        // is empty, because f is reused for every row.
+                        // Janbazi_Percent stays 0 when this column is empty.
                         if (!String.IsNullOrEmpty(DtableExist.Rows[i]["Janbazi_Percent"].ToString()))
                             f.Janbazi_Percent = int.Parse(DtableExist.Rows[i]["Janbazi_Percent"].ToString());
                         try
@@ -444,11 +443,11 @@ namespace Bime
                         // code. The third test throws on a number shorter than 2 characters, and
                         // that row is rejected by the outer catch.
                         if (ListInsAsliNumForMeli.ContainsKey(DtableExist.Rows[i]["RadifBimehShodehAsli"].ToString().Trim()))
-                            f.RadifBimehShodehAsli_Num = ListInsAsliNumForMeli[DtableExist.Rows[i]["RadifBimehShodehAsli"].ToString()];
+                            f.RadifBimehShodehAsli_Num = ListInsAsliNumForMeli[DtableExist.Rows[i]["RadifBimehShodehAsli"].ToString().Trim()];
                         else if (ListInsAsliNumForMeli.ContainsKey(DtableExist.Rows[i]["RadifBimehShodehAsli"].ToString().Trim() + "00"))
-                            f.RadifBimehShodehAsli_Num = ListInsAsliNumForMeli[DtableExist.Rows[i]["RadifBimehShodehAsli"].ToString() + "00"];
-                        else if (ListInsAsliNumForMeli.ContainsKey(DtableExist.Rows[i]["RadifBimehShodehAsli"].ToString().Trim().Remove(DtableExist.Rows[i]["RadifBimehShodehAsli"].ToString().Length - 2, 2)))
-                            f.RadifBimehShodehAsli_Num = ListInsAsliNumForMeli[DtableExist.Rows[i]["RadifBimehShodehAsli"].ToString().Trim().Remove(DtableExist.Rows[i]["RadifBimehShodehAsli"].ToString().Length - 2, 2)];
+                            f.RadifBimehShodehAsli_Num = ListInsAsliNumForMeli[DtableExist.Rows[i]["RadifBimehShodehAsli"].ToString().Trim() + "00"];
+                        else if (ListInsAsliNumForMeli.ContainsKey(DtableExist.Rows[i]["RadifBimehShodehAsli"].ToString().Trim().Remove(DtableExist.Rows[i]["RadifBimehShodehAsli"].ToString().Trim().Length - 2, 2)))
+                            f.RadifBimehShodehAsli_Num = ListInsAsliNumForMeli[DtableExist.Rows[i]["RadifBimehShodehAsli"].ToString().Trim().Remove(DtableExist.Rows[i]["RadifBimehShodehAsli"].ToString().Trim().Length - 2, 2)];
                         else if (ListInsAsliNumForPersonel.ContainsKey(DtableExist.Rows[i]["PersonelCode"].ToString().Trim()))
                             f.RadifBimehShodehAsli_Num = ListInsAsliNumForPersonel[DtableExist.Rows[i]["PersonelCode"].ToString().Trim()];
                         else
@@ -538,7 +537,7 @@ namespace Bime
                     {
                         // Relation codes 1 to 9 default to subordinate code "1", and others to
                         // "2". A non-empty SubordinateCode column overrides the default. A
-                        // non-numeric relation code leaves the previous row's value in place.
+                        // non-numeric relation code leaves it empty.
                         if (1 <= int.Parse(codeN.Trim()) && int.Parse(codeN.Trim()) <= 9)
                             f.SubordinateCod_FK = "1";
                         else f.SubordinateCod_FK = "2";
@@ -621,11 +620,8 @@ namespace Bime
             Class_ConnectOldDB MyClassConnect = new Class_ConnectOldDB(this.myCNstring);
             DataTable DtableExist = this.GetAll();
             MyClassConnect.Close();
-            Class_Main.MainFeilds f = new Class_Main.MainFeilds();
             string codeN = "";
             int errCount = 0;
-            f.EmplDat = "";
-            f.Father_Fnam = "";
             DataTable ErrorDt = DtableExist.Clone();
             Helper helper = new Helper();
             helper.initAllCaption(DtableExist);
@@ -648,6 +644,9 @@ namespace Bime
             }
             for (int i = 0; i < DtableExist.Rows.Count; i++)
             {
+                Class_Main.MainFeilds f = new Class_Main.MainFeilds();
+                f.EmplDat = "";
+                f.Father_Fnam = "";
                 try
                 {
                     f.RadifBimehShodeh_Num = (DtableExist.Rows[i]["RadifBimehShodeh"].ToString().Replace("e", "").Replace("+", "").Replace(".", ""));
@@ -718,11 +717,11 @@ namespace Bime
                     else
                     {
                         if (ListInsAsliNumForMeli.ContainsKey(DtableExist.Rows[i]["RadifBimehShodehAsli"].ToString().Trim()))
-                            f.RadifBimehShodehAsli_Num = ListInsAsliNumForMeli[DtableExist.Rows[i]["RadifBimehShodehAsli"].ToString()];
+                            f.RadifBimehShodehAsli_Num = ListInsAsliNumForMeli[DtableExist.Rows[i]["RadifBimehShodehAsli"].ToString().Trim()];
                         else if (ListInsAsliNumForMeli.ContainsKey(DtableExist.Rows[i]["RadifBimehShodehAsli"].ToString().Trim() + "00"))
-                            f.RadifBimehShodehAsli_Num = ListInsAsliNumForMeli[DtableExist.Rows[i]["RadifBimehShodehAsli"].ToString() + "00"];
-                        else if (ListInsAsliNumForMeli.ContainsKey(DtableExist.Rows[i]["RadifBimehShodehAsli"].ToString().Trim().Remove(DtableExist.Rows[i]["RadifBimehShodehAsli"].ToString().Length - 2, 2)))
-                            f.RadifBimehShodehAsli_Num = ListInsAsliNumForMeli[DtableExist.Rows[i]["RadifBimehShodehAsli"].ToString().Trim().Remove(DtableExist.Rows[i]["RadifBimehShodehAsli"].ToString().Length - 2, 2)];
+                            f.RadifBimehShodehAsli_Num = ListInsAsliNumForMeli[DtableExist.Rows[i]["RadifBimehShodehAsli"].ToString().Trim() + "00"];
+                        else if (ListInsAsliNumForMeli.ContainsKey(DtableExist.Rows[i]["RadifBimehShodehAsli"].ToString().Trim().Remove(DtableExist.Rows[i]["RadifBimehShodehAsli"].ToString().Trim().Length - 2, 2)))
+                            f.RadifBimehShodehAsli_Num = ListInsAsliNumForMeli[DtableExist.Rows[i]["RadifBimehShodehAsli"].ToString().Trim().Remove(DtableExist.Rows[i]["RadifBimehShodehAsli"].ToString().Trim().Length - 2, 2)];
                         else if (ListInsAsliNumForPersonel.ContainsKey(DtableExist.Rows[i]["PersonelCode"].ToString().Trim()))
                             f.RadifBimehShodehAsli_Num = ListInsAsliNumForPersonel[DtableExist.Rows[i]["PersonelCode"].ToString().Trim()];
                         else
@@ -866,7 +865,6 @@ namespace Bime
             Class_PolicyHolder classpc = new Class_PolicyHolder();
             DataTable ErrorDt = new DataTable();
             OleDbConnection myexcelConncheck = new OleDbConnection(excelConnStr);
-            Class_Main.MainFeilds f = new Class_Main.MainFeilds();
             DataTable dt = new DataTable();
             Class_Connect myClass = new Class_Connect();
             OleDbCommand myCommand = new OleDbCommand();
@@ -928,6 +926,7 @@ namespace Bime
                     // Fallback for XML spreadsheets. The reader uses the first row as the header,
                     // so data starts at row 0, which is why flag moves the start index.
                     ds = ConvertToExcel.ExcelImport.ImportExcelXML(stream, true, true);
+                    s.Close();
                     dt = ds.Tables[0];
                     ErrorDt = dt.Clone();
                     dt.Columns[14].ColumnName = "account_code";
@@ -965,11 +964,11 @@ namespace Bime
                     long lngLastMelicod = mainClass.GetLastNCode();
                     myClass.Close();
                     // For an unexpected column count, empty header cells from column 12 onward are
-                    // removed. Removing a column shifts the next one into index j, and that column
-                    // is then skipped by j++.
+                    // removed. The loop runs from the last column back, so removing a column
+                    // shifts none that are still to be checked.
                     if (dt.Columns.Count != 13 && dt.Columns.Count != 17 && dt.Columns.Count != 18 && dt.Columns.Count != 19)
                     {
-                        for (int j = 12; j < dt.Columns.Count; j++)
+                        for (int j = dt.Columns.Count - 1; j >= 12; j--)
                         {
                             if (String.IsNullOrEmpty(dt.Rows[0][j].ToString().Trim()))
                                 dt.Columns.Remove(dt.Columns[j]);
@@ -987,6 +986,9 @@ namespace Bime
                         }
                         for (; i < dt.Rows.Count; i++)
                         {
+                            // Each row starts from a new MainFeilds, so bank, phone, IBAN and
+                            // expiry cells that are not read stay empty for this row.
+                            Class_Main.MainFeilds f = new Class_Main.MainFeilds();
                             try
                             {
                                 f.PersonnelCode = dt.Rows[i][0].ToString().Trim();
@@ -1140,9 +1142,9 @@ namespace Bime
                                                 }
                                             }
                                         }
-                                        // An empty IBAN rejects the row. A row in a sheet with
-                                        // fewer than 18 columns carries the IBAN left from the
-                                        // previous row, because f is reused.
+                                        // An empty IBAN rejects the row, so does a sheet with
+                                        // fewer than 18 columns or a bank type that is not a
+                                        // number, as the IBAN is then not read.
                                         if (String.IsNullOrEmpty(f.Meli_Cod) || String.IsNullOrEmpty(f.FName) || String.IsNullOrEmpty(f.LName) || String.IsNullOrEmpty(f.IBAN_NUM))
                                         {
                                             errCount++;
@@ -1313,6 +1315,7 @@ namespace Bime
                     StreamReader s = new StreamReader(FileMainPath);
                     Stream stream = s.BaseStream;
                     ds = ConvertToExcel.ExcelImport.ImportExcelXML(stream, true, true);
+                    s.Close();
                     dt = ds.Tables[0];
                     ErrorDt = dt.Clone();
                     flag = true;
@@ -1349,10 +1352,10 @@ namespace Bime
                             {
                                 if (f.RadifBimehShodehAsli_Num.Length > 1)
                                 {
-                                    // Appends "00" only when the number is exactly 10 digits long
-                                    // and neither of its last two characters is '0'. Otherwise the
-                                    // second lookup below repeats the first one unchanged.
-                                    if (f.RadifBimehShodehAsli_Num[f.RadifBimehShodehAsli_Num.Length - 1] != '0' && f.RadifBimehShodehAsli_Num[f.RadifBimehShodehAsli_Num.Length - 2] != '0' && f.RadifBimehShodehAsli_Num.Length == 10)
+                                    // A 10-digit number is a national code, and its main member's
+                                    // number is that code plus "00". Otherwise the second lookup
+                                    // below repeats the first one unchanged.
+                                    if (f.RadifBimehShodehAsli_Num.Length == 10)
                                     {
                                         f.RadifBimehShodehAsli_Num = f.RadifBimehShodehAsli_Num + "00";
                                     }
@@ -1399,7 +1402,7 @@ namespace Bime
                             // Gender is worked out from the relation text in column 1. The
                             // parent's sex is needed because a spouse takes the opposite one. The
                             // parse throws when the parent's CodeJensiat is not an integer, and
-                            // that row is then dropped silently by the empty catch below.
+                            // the catch below then counts the row and sends it to the error sheet.
                             f.CodeJensiat_FK = getGenderCode(dt.Rows[i][1].ToString().Trim(), int.Parse(parent.Rows[0]["CodeJensiat"].ToString())).ToString();//CodeJensiat_FK
                             f.SubordinateCod_FK = getSubordinateCode(dt.Rows[i][8].ToString()).ToString();
                             f.Father_Fnam = Helper.AdvancedcleanString(dt.Rows[i][4].ToString()); //father                                
@@ -1504,9 +1507,8 @@ namespace Bime
                         }
                         catch (System.Data.OleDb.OleDbException ex)
                         {
-                            // An OLE DB failure here is added to ErrorDt but errCount is not
-                            // raised. If no other row failed, the error sheet is never written.
                             ErrorDt.Rows.Add(dt.Rows[i].ItemArray);
+                            errCount++;
                             heightversion = 0;
                             if (ex.Message.ToString() == "The changes you requested to the table were not successful because they would create duplicate values in the index, primary key, or relationship.  Change the data in the field or fields that contain duplicate data, remove the index, or redefine the index to permit duplicate entries and try again.")
                             {
@@ -1514,6 +1516,8 @@ namespace Bime
                         }
                         catch (Exception ex)
                         {
+                            ErrorDt.Rows.Add(dt.Rows[i].ItemArray);
+                            errCount++;
                         }
                     }
                 }

@@ -334,8 +334,8 @@ namespace Bime
                 }
 
                 // Reads the personnel code of the head row under the new code, "new code + 00". If
-                // that row is missing, ExecuteScalar gives null, ToString throws, and the empty
-                // catch below drops the whole renumbering silently.
+                // that row is missing, ExecuteScalar gives null and ToString throws to the caller,
+                // so nothing is renumbered.
                 OleDbCommand cmd2 = new OleDbCommand("select PersonelCode from Main where RadifBimehShodeh=?", myAccess.oledbconn);
                 cmd2.Parameters.Add(new OleDbParameter("RadifBimehShodeh", PersonelCodeJadid + "00"));
                 kdpersonli = cmd2.ExecuteScalar().ToString();
@@ -364,7 +364,6 @@ namespace Bime
 
                 }
             }
-            catch { }
             finally
             {
                 myAccess.Close();
@@ -409,7 +408,6 @@ namespace Bime
 
                 }
             }
-            catch { }
             finally
             {
                 myAccess.Close();
@@ -734,7 +732,8 @@ namespace Bime
         public void DeleteAllFamily()
         {
             myAccess.Open();
-            OleDbCommand cmd = new OleDbCommand(" DELETE from  Main substr() ", myAccess.oledbconn);
+            // Family members are the rows whose CodeNesbat is not '01'. Heads stay.
+            OleDbCommand cmd = new OleDbCommand(" DELETE from  Main where CodeNesbat <> '01' ", myAccess.oledbconn);
 
             cmd.ExecuteNonQuery();
             myAccess.Close();

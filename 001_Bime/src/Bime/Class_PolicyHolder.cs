@@ -14,8 +14,7 @@ namespace Bime
 
         public void Update(PolicyFeilds myFeilds)
         {
-            // Every exception, including a failed Open, is swallowed, so the caller cannot tell
-            // whether the row was written. UpdateAfterImport lets exceptions propagate instead.
+            // A failure closes the connection and goes on to the caller, as in UpdateAfterImport.
             try
             {
                 this.myAccess.Open();
@@ -40,48 +39,62 @@ namespace Bime
             }
             catch
             {
+                this.myAccess.Close();
+                throw;
             }
         }
 
         public void UpdateAfterImport(PolicyFeilds myFeilds)
         {
-            this.myAccess.Open();
-            // Parameters are bound by position here too. Only row ID=1 changes, which is the row
-            // GetOnce reads back.
-            OleDbCommand command = new OleDbCommand("update  PolicyHolder set    \r\n            Province_Cod=@Province_Cod, City_Cod=@City_Cod, Contract_Num=@Contract_Num, \r\n            Policy_Holder_Nam=@Policy_Holder_Nam, Info_Stat=@Info_Stat, Error_Count=@Error_Count, \r\n            Edit_Dat=@Edit_Dat,App_Desc=@App_Desc,ListType=@ListType where ID=1", this.myAccess.oledbconn);
-            command.Parameters.AddWithValue("@Province_Cod", myFeilds.ProvinceCod);
-            command.Parameters.AddWithValue("@City_Cod", myFeilds.CityCod);
-            command.Parameters.AddWithValue("@Contract_Num", myFeilds.ContractNum);
-            command.Parameters.AddWithValue("@Policy_Holder_Nam", myFeilds.Name);
-            // Info_Stat is always reset to "0" after an import, whatever myFeilds.InfoStat holds.
-            command.Parameters.AddWithValue("@Info_Stat", "0");
-            command.Parameters.AddWithValue("@Error_Count", myFeilds.ErrorCount);
-            command.Parameters.AddWithValue("@Edit_Dat", myFeilds.EditDat);
-            command.Parameters.AddWithValue("@App_Desc", "V8.8|MACHINENAME:" + Environment.MachineName + "|USERNAME:" + Environment.UserName + "|OS:" + Environment.OSVersion + "|LASTDAETIME:" + DateTime.Now.ToString());
-            command.Parameters.AddWithValue("@ListType", myFeilds.ListType);
-            command.ExecuteNonQuery();
-            this.myAccess.Close();
+            try
+            {
+                this.myAccess.Open();
+                // Parameters are bound by position here too. Only row ID=1 changes, which is the row
+                // GetOnce reads back.
+                OleDbCommand command = new OleDbCommand("update  PolicyHolder set    \r\n            Province_Cod=@Province_Cod, City_Cod=@City_Cod, Contract_Num=@Contract_Num, \r\n            Policy_Holder_Nam=@Policy_Holder_Nam, Info_Stat=@Info_Stat, Error_Count=@Error_Count, \r\n            Edit_Dat=@Edit_Dat,App_Desc=@App_Desc,ListType=@ListType where ID=1", this.myAccess.oledbconn);
+                command.Parameters.AddWithValue("@Province_Cod", myFeilds.ProvinceCod);
+                command.Parameters.AddWithValue("@City_Cod", myFeilds.CityCod);
+                command.Parameters.AddWithValue("@Contract_Num", myFeilds.ContractNum);
+                command.Parameters.AddWithValue("@Policy_Holder_Nam", myFeilds.Name);
+                // Info_Stat is always reset to "0" after an import, whatever myFeilds.InfoStat holds.
+                command.Parameters.AddWithValue("@Info_Stat", "0");
+                command.Parameters.AddWithValue("@Error_Count", myFeilds.ErrorCount);
+                command.Parameters.AddWithValue("@Edit_Dat", myFeilds.EditDat);
+                command.Parameters.AddWithValue("@App_Desc", "V8.8|MACHINENAME:" + Environment.MachineName + "|USERNAME:" + Environment.UserName + "|OS:" + Environment.OSVersion + "|LASTDAETIME:" + DateTime.Now.ToString());
+                command.Parameters.AddWithValue("@ListType", myFeilds.ListType);
+                command.ExecuteNonQuery();
+            }
+            finally
+            {
+                this.myAccess.Close();
+            }
         }
 
         public void UpdateGreenCard(PolicyFeilds myFeilds)
         {
-            this.myAccess.Open();
-            // Parameters are bound by position, so keep them in the same order as the SET list.
-            // With no WHERE clause, the branch and cost values go to every row.
-            OleDbCommand command = new OleDbCommand("update  PolicyHolder set \r\n            Branch_Name=@Branch_Name, Branch_Tell=@Branch_Tell, Contract_Start_Date=@Contract_Start_Date, Contract_End_Date=@Contract_End_Date, Contract_Fax=@Contract_Fax, Surgery_General_Cost=@Surgery_General_Cost, \r\n            Surgery_Expert_Cost=@Surgery_Expert_Cost,Sezarian_Cost=@Sezarian_Cost,Franshiz_Percent=@Franshiz_Percent", this.myAccess.oledbconn);
-            command.Parameters.AddWithValue("@Branch_Name", myFeilds.BranchName);
-            command.Parameters.AddWithValue("@Branch_Tell", myFeilds.BranchTell);
-            command.Parameters.AddWithValue("@Contract_Start_Date", myFeilds.ContractStartDate);
-            command.Parameters.AddWithValue("@Contract_End_Date", myFeilds.ContractEndDate);
-            command.Parameters.AddWithValue("@Contract_Fax", myFeilds.ContractFax);
-            command.Parameters.AddWithValue("@Surgery_General_Cost", myFeilds.SurgeryGeneralCost);
-            command.Parameters.AddWithValue("@Surgery_Expert_Cost", myFeilds.SurgeryExpertCost);
-            command.Parameters.AddWithValue("@Sezarian_Cost", myFeilds.SezarianCost);
-            // FranshizPercent must not be null because Replace is called on it. The percent sign
-            // is stripped before storing, e.g. "10%" is stored as "10".
-            command.Parameters.AddWithValue("@Franshiz_Percent", myFeilds.FranshizPercent.Replace("%", ""));
-            command.ExecuteNonQuery();
-            this.myAccess.Close();
+            try
+            {
+                this.myAccess.Open();
+                // Parameters are bound by position, so keep them in the same order as the SET list.
+                // With no WHERE clause, the branch and cost values go to every row.
+                OleDbCommand command = new OleDbCommand("update  PolicyHolder set \r\n            Branch_Name=@Branch_Name, Branch_Tell=@Branch_Tell, Contract_Start_Date=@Contract_Start_Date, Contract_End_Date=@Contract_End_Date, Contract_Fax=@Contract_Fax, Surgery_General_Cost=@Surgery_General_Cost, \r\n            Surgery_Expert_Cost=@Surgery_Expert_Cost,Sezarian_Cost=@Sezarian_Cost,Franshiz_Percent=@Franshiz_Percent", this.myAccess.oledbconn);
+                command.Parameters.AddWithValue("@Branch_Name", myFeilds.BranchName);
+                command.Parameters.AddWithValue("@Branch_Tell", myFeilds.BranchTell);
+                command.Parameters.AddWithValue("@Contract_Start_Date", myFeilds.ContractStartDate);
+                command.Parameters.AddWithValue("@Contract_End_Date", myFeilds.ContractEndDate);
+                command.Parameters.AddWithValue("@Contract_Fax", myFeilds.ContractFax);
+                command.Parameters.AddWithValue("@Surgery_General_Cost", myFeilds.SurgeryGeneralCost);
+                command.Parameters.AddWithValue("@Surgery_Expert_Cost", myFeilds.SurgeryExpertCost);
+                command.Parameters.AddWithValue("@Sezarian_Cost", myFeilds.SezarianCost);
+                // FranshizPercent must not be null because Replace is called on it. The percent sign
+                // is stripped before storing, e.g. "10%" is stored as "10".
+                command.Parameters.AddWithValue("@Franshiz_Percent", myFeilds.FranshizPercent.Replace("%", ""));
+                command.ExecuteNonQuery();
+            }
+            finally
+            {
+                this.myAccess.Close();
+            }
         }
 
         public string CountAll()

@@ -29,11 +29,13 @@ namespace Bime {
         private void ReportErrorForm_Load(object sender, EventArgs e) {
             try {
 
-                // A load that throws is ignored and left to the row check below.
+                // A load that throws is shown to the user, and the row check below leaves the
+                // report empty.
                 this.ErrLogDSTableAdapter.Fill(this.ds_ErrorLogg.ErrLogDS);
             }
-            catch {
-
+            catch (Exception ex) {
+                FarsiMessageBox.MsgBox.ShowMessage(0, "خطا در خواندن اشکالات\n" + ex.Message, "هشدار", "پیام بسته شود", "", "",
+                    MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign);
             }
             // With no entries the report is never rendered, so the viewer stays blank.
             if (ds_ErrorLogg.ErrLogDS.Rows.Count == 0) {
