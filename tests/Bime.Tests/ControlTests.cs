@@ -35,6 +35,7 @@ namespace Bime.Tests
             Assert.Equal("", control.Cntrl_Iban(TestData.Iban));
             Assert.Equal(errors.Select("1011"), control.Cntrl_Iban("IR280170000000100324200001"));
             Assert.Equal(errors.Select("1012"), control.Cntrl_Iban(""));
+            Assert.Equal(errors.Select("1011"), control.Cntrl_Iban("0"));
             Assert.NotEqual("", errors.Select("1011"));
             Assert.NotEqual("", errors.Select("1012"));
         }

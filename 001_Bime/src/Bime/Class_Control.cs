@@ -1816,13 +1816,14 @@ namespace Bime
         {
             string Val = "";
             // A bare "IR" is treated as empty, the same as null or "", and returns the empty-IBAN
-            // message rather than the format message.
+            // message rather than the format message. Contains runs before Substring, so a value
+            // shorter than 2 characters gets the format message.
             if (P_Iban_Num == "" || P_Iban_Num == null || P_Iban_Num == "IR")
             {
                 string ret = ERR_IBAN_Empt;
                 return ret;
             }
-            else if ((P_Iban_Num.Substring(2).Length != 24 && P_Iban_Num.Contains("IR")) || (P_Iban_Num.Length != 24 && !P_Iban_Num.Contains("IR")))
+            else if ((P_Iban_Num.Contains("IR") && P_Iban_Num.Substring(2).Length != 24) || (P_Iban_Num.Length != 24 && !P_Iban_Num.Contains("IR")))
             {
                 string ret = ERR_IBAN;
                 return ret;
