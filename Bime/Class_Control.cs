@@ -913,8 +913,7 @@ namespace Bime
             ERR_ACCOUNT_CODE = ErrorClass.Select("1009");
             // The account-number message is split on '.' and joined again with "\n" after each
             // part, so each sentence appears on its own line and the text ends with a newline.
-            var ERR_ACCOUNT_CODE_Temp = ERR_ACCOUNT_CODE;
-            string[] tempSPlitAcc = ERR_ACCOUNT_CODE_Temp.Split('.');
+            string[] tempSPlitAcc = ERR_ACCOUNT_CODE.Split('.');
             ERR_ACCOUNT_CODE = string.Empty;
             for (int i = 0; i < tempSPlitAcc.Length; i++)
             {
@@ -1730,7 +1729,6 @@ namespace Bime
         }
         public string CntrlMobileNum(string P_Mobile_Num)
         {
-            string ret = "";
             try
             {
                 // A mobile number must have 11 digits and start with "09". The third digit must be
@@ -1820,13 +1818,11 @@ namespace Bime
             // shorter than 2 characters gets the format message.
             if (P_Iban_Num == "" || P_Iban_Num == null || P_Iban_Num == "IR")
             {
-                string ret = ERR_IBAN_Empt;
-                return ret;
+                return ERR_IBAN_Empt;
             }
             else if ((P_Iban_Num.Contains("IR") && P_Iban_Num.Substring(2).Length != 24) || (P_Iban_Num.Length != 24 && !P_Iban_Num.Contains("IR")))
             {
-                string ret = ERR_IBAN;
-                return ret;
+                return ERR_IBAN;
             }
             else
             {
@@ -1848,8 +1844,7 @@ namespace Bime
                 // 1 when divided by 97.
                 if (rem % 97 != 1)
                 {
-                    string ret = ERR_IBAN;
-                    return ret;
+                    return ERR_IBAN;
                 }
                 else
                     return Val;

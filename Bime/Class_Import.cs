@@ -120,7 +120,6 @@ namespace Bime
             string r = "";
             Class_ConnectOldDB Myclass = new Class_ConnectOldDB(myCNstring);
             DataTable dt = new DataTable();
-            OleDbDataAdapter adp = new OleDbDataAdapter();
             // Single quotes are doubled so that the number can be embedded in the Jet SQL literal.
             string qc = "select Name,CodeJensiat  from Main where  RadifBimehShodeh='" + (P_Shomareradifbime_Fk ?? "").Replace("'", "''") + "'";
             Myclass.Open();
@@ -280,17 +279,13 @@ namespace Bime
         }
         public void Import_AccessFile(int List_Type)
         {
-            Class_Main Myclass = new Class_Main();
             Class_PolicyHolder classpc = new Class_PolicyHolder();
             Class_PolicyHolder.PolicyFeilds p = new Class_PolicyHolder.PolicyFeilds();
             Dictionary<string, int> ListCountForMeli = new Dictionary<string, int>();
             Dictionary<string, string> ListInsAsliNumForMeli = new Dictionary<string, string>();
             Dictionary<string, string> ListInsAsliNumForPersonel = new Dictionary<string, string>();
             
-            Class_ConnectOldDB MyClassConnect = new Class_ConnectOldDB(this.myCNstring);
-            
             DataTable DtableExist = this.GetAll();
-            MyClassConnect.Close();
            
             string codeN = "";
             int errCount = 0;
@@ -352,9 +347,7 @@ namespace Bime
                     }
                     f.INbook_Num = controlclass.ReplaceByNum(DtableExist.Rows[i]["ShomareDaftarcheBim"].ToString());
                     codeN = DtableExist.Rows[i]["CodeNesbat"].ToString();
-                    // Any failed field in this block silently skips the fields after it. List_No
-                    // is rethrown only so that the rest of this block is skipped, and the outer
-                    // catch swallows it.
+                    // Any failed field in this block silently skips the fields after it.
                     try
                     {
                         f.Bank_Type_ID = int.Parse(DtableExist.Rows[i]["BANK_ID"].ToString());
@@ -365,14 +358,7 @@ namespace Bime
                         // Janbazi_Percent stays 0 when this column is empty.
                         if (!String.IsNullOrEmpty(DtableExist.Rows[i]["Janbazi_Percent"].ToString()))
                             f.Janbazi_Percent = int.Parse(DtableExist.Rows[i]["Janbazi_Percent"].ToString());
-                        try
-                        {
-                            f.List_No = int.Parse(DtableExist.Rows[i]["List_No"].ToString());
-                        }
-                        catch
-                        {
-                            throw;
-                        }
+                        f.List_No = int.Parse(DtableExist.Rows[i]["List_No"].ToString());
                         f.IBAN_NUM = controlclass.ReplaceByNum(DtableExist.Rows[i]["IBAN_NUM"].ToString());
                         f.ExpDate = DtableExist.Rows[i]["ExpDate"].ToString();
                         
@@ -386,7 +372,7 @@ namespace Bime
                     {
                         if (List_Type == 0 || List_Type==1)
                         {
-                            f.KindCode_FK = Myclass.GetKindCod(DtableExist.Rows[i]["KindCode"].ToString());
+                            f.KindCode_FK = mainClass.GetKindCod(DtableExist.Rows[i]["KindCode"].ToString());
                         }
                         else if (List_Type == 2)
                             f.KindCode_FK = "09";
@@ -430,7 +416,7 @@ namespace Bime
                     {
                         if (List_Type == 0 || List_Type == 1)
                         {
-                            f.KindCode_FK = Myclass.GetKindCod(DtableExist.Rows[i]["KindCode"].ToString());
+                            f.KindCode_FK = mainClass.GetKindCod(DtableExist.Rows[i]["KindCode"].ToString());
                         }
                         else if (List_Type == 2)
                             f.KindCode_FK = "03";
@@ -467,7 +453,7 @@ namespace Bime
                             ListCountForMeli.Add(f.RadifBimehShodehAsli_Num, 1);
 
                        
-                        f.PersonnelCode = f.RadifBimehShodeh_Num.ToString();
+                        f.PersonnelCode = f.RadifBimehShodeh_Num;
                         // Example: main number 123456789000 with a count of 2 gives 1234567890 +
                         // "02". When the main number does not end in "00", the dependant's own
                         // number is kept.
@@ -478,9 +464,8 @@ namespace Bime
                                       + (tedaditem < 10 ? "0" + tedaditem.ToString() : tedaditem.ToString());
                         }
 
-                        f.PersonnelCode = f.RadifBimehShodeh_Num.ToString();
+                        f.PersonnelCode = f.RadifBimehShodeh_Num;
 
-                        Class_Control c = new Class_Control();
                         if (!controlclass.Is_Valid_Num(f.RadifBimehShodehAsli_Num))
                         {
                             f.RadifBimehShodehAsli_Num = controlclass.ReplaceByNum(f.RadifBimehShodehAsli_Num);
@@ -570,14 +555,14 @@ namespace Bime
 
                         }
                     }
-                    catch (System.Data.OleDb.OleDbException ex)
+                    catch (System.Data.OleDb.OleDbException)
                     {
                         errCount++;
                         ErrorDt.Rows.Add(DtableExist.Rows[i].ItemArray);
                     }
                     
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
                     errCount++;
                     ErrorDt.Rows.Add(DtableExist.Rows[i].ItemArray);
@@ -602,7 +587,6 @@ namespace Bime
                     helper.exportToExcel(ds, Environment.GetFolderPath(System.Environment.SpecialFolder.Desktop) + "\\Access_Error_" + DateTime.Now.ToShortDateString().Replace("/", "_") + ".xls");
                 }
             }
-            MyClassConnect.Close();
             mainClass.CloseConnectionToDB();
         }
         /// <summary>
@@ -617,9 +601,7 @@ namespace Bime
             Dictionary<string, int> ListCountForMeli = new Dictionary<string, int>();
             Dictionary<string, string> ListInsAsliNumForMeli = new Dictionary<string, string>();
             Dictionary<string, string> ListInsAsliNumForPersonel = new Dictionary<string, string>();
-            Class_ConnectOldDB MyClassConnect = new Class_ConnectOldDB(this.myCNstring);
             DataTable DtableExist = this.GetAll();
-            MyClassConnect.Close();
             string codeN = "";
             int errCount = 0;
             DataTable ErrorDt = DtableExist.Clone();
@@ -677,14 +659,7 @@ namespace Bime
                         f.ActiveFlag = DtableExist.Rows[i]["ActiveFlag"].ToString();
                         if (!String.IsNullOrEmpty(DtableExist.Rows[i]["Janbazi_Percent"].ToString()))
                             f.Janbazi_Percent = int.Parse(DtableExist.Rows[i]["Janbazi_Percent"].ToString());
-                        try
-                        {
-                            f.List_No = int.Parse(DtableExist.Rows[i]["List_No"].ToString());
-                        }
-                        catch
-                        {
-                            throw;
-                        }
+                        f.List_No = int.Parse(DtableExist.Rows[i]["List_No"].ToString());
                     }
                     catch
                     {
@@ -735,15 +710,14 @@ namespace Bime
                             ListCountForMeli[f.RadifBimehShodehAsli_Num] = ListCountForMeli[f.RadifBimehShodehAsli_Num] + 1;
                         else
                             ListCountForMeli.Add(f.RadifBimehShodehAsli_Num, 1);
-                        f.PersonnelCode = f.RadifBimehShodeh_Num.ToString();
+                        f.PersonnelCode = f.RadifBimehShodeh_Num;
                         if (f.RadifBimehShodehAsli_Num.LastIndexOf("00") == f.RadifBimehShodehAsli_Num.Length - 2)
                         {
                             int tedaditem = ListCountForMeli[f.RadifBimehShodehAsli_Num];
                             f.RadifBimehShodeh_Num = f.RadifBimehShodehAsli_Num.Remove(f.RadifBimehShodehAsli_Num.Length - 2, 2)
                                       + (tedaditem < 10 ? "0" + tedaditem.ToString() : tedaditem.ToString());
                         }
-                        f.PersonnelCode = f.RadifBimehShodeh_Num.ToString();
-                        Class_Control c = new Class_Control();
+                        f.PersonnelCode = f.RadifBimehShodeh_Num;
                         if (!controlclass.Is_Valid_Num(f.RadifBimehShodehAsli_Num))
                         {
                             f.RadifBimehShodehAsli_Num = controlclass.ReplaceByNum(f.RadifBimehShodehAsli_Num);
@@ -811,13 +785,13 @@ namespace Bime
                             ErrorDt.Rows.Add(DtableExist.Rows[i].ItemArray);
                         }
                     }
-                    catch (System.Data.OleDb.OleDbException ex)
+                    catch (System.Data.OleDb.OleDbException)
                     {
                         errCount++;
                         ErrorDt.Rows.Add(DtableExist.Rows[i].ItemArray);
                     }
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
                     errCount++;
                     ErrorDt.Rows.Add(DtableExist.Rows[i].ItemArray);
@@ -837,7 +811,6 @@ namespace Bime
                     helper.exportToExcel(ds, Environment.GetFolderPath(System.Environment.SpecialFolder.Desktop) + "\\Access_Error_" + DateTime.Now.ToShortDateString().Replace("/", "_") + ".xls");
                 }
             }
-            MyClassConnect.Close();
             mainClass.CloseConnectionToDB();
         }
 
@@ -862,13 +835,11 @@ namespace Bime
         public int Import_ExcelFile(string excelConnStr, ref int ImportedCount, int ListType, string FileMainPath,string ListNo)
         {
             Helper helper = new Helper();
-            Class_PolicyHolder classpc = new Class_PolicyHolder();
             DataTable ErrorDt = new DataTable();
             OleDbConnection myexcelConncheck = new OleDbConnection(excelConnStr);
             DataTable dt = new DataTable();
             Class_Connect myClass = new Class_Connect();
             OleDbCommand myCommand = new OleDbCommand();
-            Class_Control c = new Class_Control();
             int errCount = 0;
             bool flag = false;
             int heightversion = 1;
@@ -918,7 +889,7 @@ namespace Bime
                     dt.Columns[14].ColumnName = "account_code";
                     dt.Columns[0].ColumnName = "PersonelCode";
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
                     DataSet ds = new DataSet();
                     StreamReader s = new StreamReader(FileMainPath);
@@ -1021,17 +992,16 @@ namespace Bime
                                     f.Meli_Cod = strLastMelicod;
                                 }
                                 f.EmplDat = ClearDate(dt.Rows[i][7].ToString().Trim().Replace(".", "").Replace("e+0", "").Replace("/", ""));
-                                f.CodeJensiat_FK = c.ReplaceByNum(dt.Rows[i][8].ToString().Trim());//CodeJensiat_FK
+                                f.CodeJensiat_FK = controlclass.ReplaceByNum(dt.Rows[i][8].ToString().Trim());//CodeJensiat_FK
                                 string t = dt.Rows[i][10].ToString().Trim();
                                 if (t.Length == 1)
                                     t = t.Insert(0, "0");
                                 f.KindCode_FK = t;
-                                Class_Main mp = new Class_Main();
                                 // The kind code comes from the sheet only for policy types 0 and
                                 // 1. Types 2, 3 and 4 force 09, 10 and 17.
                                 if (Polistype == 0 || Polistype == 1)
                                 {
-                                    f.KindCode_FK = mp.GetKindCod(f.KindCode_FK);
+                                    f.KindCode_FK = mainClass.GetKindCod(f.KindCode_FK);
                                 }
                                 else if (Polistype == 2)
                                     f.KindCode_FK = "09";
@@ -1065,17 +1035,17 @@ namespace Bime
                                         else
                                             f.Bank_Type_ID = 0;
                                         if (!String.IsNullOrEmpty(dt.Rows[i][14].ToString()))
-                                            f.Bank_Account_Number = c.ReplaceByNum(dt.Rows[i][14].ToString().Replace(" ", "").Replace("e+0", "").Trim());
+                                            f.Bank_Account_Number = controlclass.ReplaceByNum(dt.Rows[i][14].ToString().Replace(" ", "").Replace("e+0", "").Trim());
                                         else
                                             f.Bank_Account_Number = string.Empty;
                                         if (!String.IsNullOrEmpty(dt.Rows[i][16].ToString()))
                                         {
-                                            f.Mob_Number = c.ReplaceByNum(dt.Rows[i][16].ToString().Replace(" ", "").Replace("e+0", "").Trim());
+                                            f.Mob_Number = controlclass.ReplaceByNum(dt.Rows[i][16].ToString().Replace(" ", "").Replace("e+0", "").Trim());
                                         }
                                         else
                                             f.Mob_Number = string.Empty;
                                         if (!String.IsNullOrEmpty(dt.Rows[i][15].ToString()))
-                                            f.Tell_Number = c.ReplaceByNum(dt.Rows[i][15].ToString().Replace(" ", "").Replace("e+0", "").Trim());
+                                            f.Tell_Number = controlclass.ReplaceByNum(dt.Rows[i][15].ToString().Replace(" ", "").Replace("e+0", "").Trim());
                                         else
                                             f.Tell_Number = string.Empty;
                                         if (dt.Columns.Count >= 18)
@@ -1083,7 +1053,7 @@ namespace Bime
                                             try
                                             {
                                                 if (!String.IsNullOrEmpty(dt.Rows[i][17].ToString()))
-                                                    f.IBAN_NUM = c.ReplaceByNum(dt.Rows[i][17].ToString().Replace(" ", "").Replace("e+0", "").Trim());
+                                                    f.IBAN_NUM = controlclass.ReplaceByNum(dt.Rows[i][17].ToString().Replace(" ", "").Replace("e+0", "").Trim());
                                                 else
                                                     f.IBAN_NUM = string.Empty;
                                             }
@@ -1153,7 +1123,7 @@ namespace Bime
                                         }
                                         // Column 16 is read directly, so a sheet with 16 or fewer
                                         // columns throws here and the row is rejected.
-                                        if (c.CntrlMobileNum(dt.Rows[i][16].ToString().Replace(" ", "").Replace("e+0", "").Trim()) != "")
+                                        if (controlclass.CntrlMobileNum(dt.Rows[i][16].ToString().Replace(" ", "").Replace("e+0", "").Trim()) != "")
                                         {
                                             errCount++;
                                             ErrorDt.Rows.Add(dt.Rows[i].ItemArray);
@@ -1180,13 +1150,13 @@ namespace Bime
                                     // The return value reflects the last failure only: an OLE DB
                                     // error sets 0 and any other error sets 1.
                                     heightversion = 0;
-                                    if (ex.Message.ToString() == "The changes you requested to the table were not successful because they would create duplicate values in the index, primary key, or relationship.  Change the data in the field or fields that contain duplicate data, remove the index, or redefine the index to permit duplicate entries and try again.")
+                                    if (ex.Message == "The changes you requested to the table were not successful because they would create duplicate values in the index, primary key, or relationship.  Change the data in the field or fields that contain duplicate data, remove the index, or redefine the index to permit duplicate entries and try again.")
                                     {
                                     }
                                     errCount++;
                                 }
                             }
-                            catch (Exception ex)
+                            catch (Exception)
                             {
                                 ErrorDt.Rows.Add(dt.Rows[i].ItemArray);
                                 errCount++;
@@ -1232,8 +1202,6 @@ namespace Bime
                                 ErrorDt.Rows[rows][column] = String.IsNullOrEmpty(ErrorDt.Rows[rows][column].ToString()) ? "" : ErrorDt.Rows[rows][column].ToString();
                             }
                         }
-                        Helper Myperse = new Helper();
-
                         DataSet ds = new DataSet();
                         ds.Tables.Add(ErrorDt);
                         Class_PolicyHolder classp = new Class_PolicyHolder();
@@ -1243,9 +1211,9 @@ namespace Bime
                         // suffix is added so that the new export does not overwrite it.
                         string filename = FileMainPath.Replace("/", "").Replace("\\", "");
                         if (filename != (Environment.GetFolderPath(Environment.SpecialFolder.Desktop).Replace("\\", "").Replace("/", "") + "Main_Error_" + fPolicy.ContractNum.Replace("/", "_") + "_" + DateTime.Now.ToShortDateString().Replace("/", "_") + ".xls"))
-                            Myperse.exportToExcel(ds, Environment.GetFolderPath(System.Environment.SpecialFolder.Desktop) + "/Main_Error_" + fPolicy.ContractNum.Replace("/", "_") + "_" + DateTime.Now.ToShortDateString().Replace("/", "_") + ".xls");
+                            helper.exportToExcel(ds, Environment.GetFolderPath(System.Environment.SpecialFolder.Desktop) + "/Main_Error_" + fPolicy.ContractNum.Replace("/", "_") + "_" + DateTime.Now.ToShortDateString().Replace("/", "_") + ".xls");
                         else
-                            Myperse.exportToExcel(ds, Environment.GetFolderPath(System.Environment.SpecialFolder.Desktop) + "/Main_Error_" + fPolicy.ContractNum.Replace("/", "_") + "_" + DateTime.Now.ToShortDateString().Replace("/", "_") + "_" + DateTime.Now.ToShortTimeString().Replace(":", "").Replace(" ", "") + ".xls");
+                            helper.exportToExcel(ds, Environment.GetFolderPath(System.Environment.SpecialFolder.Desktop) + "/Main_Error_" + fPolicy.ContractNum.Replace("/", "_") + "_" + DateTime.Now.ToShortDateString().Replace("/", "_") + "_" + DateTime.Now.ToShortTimeString().Replace(":", "").Replace(" ", "") + ".xls");
 
                         FarsiMessageBox.MsgBox.ShowMessage(0, "ردیف های مشکل دار در فایلی به نام Main_Error  \n روی دسکتاپ ذخیره شده است که پس از اصلاح میتوانید مجددا فایل را در برنامه وارد کنید", "هشدار", "پیام بسته شود", "", "",
                         System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning,
@@ -1309,7 +1277,7 @@ namespace Bime
                     }
                     
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
                     DataSet ds = new DataSet();
                     StreamReader s = new StreamReader(FileMainPath);
@@ -1369,7 +1337,7 @@ namespace Bime
                                 }
                             }
 
-                            f.CodeNesbat_FK = getCodeNesabt(dt.Rows[i][1].ToString()).ToString();
+                            f.CodeNesbat_FK = getCodeNesabt(dt.Rows[i][1].ToString());
                             f.FName = Helper.AdvancedcleanString(dt.Rows[i][2].ToString());
                             f.LName = Helper.AdvancedcleanString(dt.Rows[i][3].ToString());
                             f.BirthDat = ClearDate(dt.Rows[i][5].ToString().Replace(".", "").Replace("e+0", "").Replace("/", ""));
@@ -1403,8 +1371,8 @@ namespace Bime
                             // parent's sex is needed because a spouse takes the opposite one. The
                             // parse throws when the parent's CodeJensiat is not an integer, and
                             // the catch below then counts the row and sends it to the error sheet.
-                            f.CodeJensiat_FK = getGenderCode(dt.Rows[i][1].ToString().Trim(), int.Parse(parent.Rows[0]["CodeJensiat"].ToString())).ToString();//CodeJensiat_FK
-                            f.SubordinateCod_FK = getSubordinateCode(dt.Rows[i][8].ToString()).ToString();
+                            f.CodeJensiat_FK = getGenderCode(dt.Rows[i][1].ToString().Trim(), int.Parse(parent.Rows[0]["CodeJensiat"].ToString()));//CodeJensiat_FK
+                            f.SubordinateCod_FK = getSubordinateCode(dt.Rows[i][8].ToString());
                             f.Father_Fnam = Helper.AdvancedcleanString(dt.Rows[i][4].ToString()); //father                                
                             // Column 5 of the parent row is taken as its kind code. An empty value
                             // gives "00".
@@ -1510,11 +1478,11 @@ namespace Bime
                             ErrorDt.Rows.Add(dt.Rows[i].ItemArray);
                             errCount++;
                             heightversion = 0;
-                            if (ex.Message.ToString() == "The changes you requested to the table were not successful because they would create duplicate values in the index, primary key, or relationship.  Change the data in the field or fields that contain duplicate data, remove the index, or redefine the index to permit duplicate entries and try again.")
+                            if (ex.Message == "The changes you requested to the table were not successful because they would create duplicate values in the index, primary key, or relationship.  Change the data in the field or fields that contain duplicate data, remove the index, or redefine the index to permit duplicate entries and try again.")
                             {
                             }
                         }
-                        catch (Exception ex)
+                        catch (Exception)
                         {
                             ErrorDt.Rows.Add(dt.Rows[i].ItemArray);
                             errCount++;
@@ -1549,14 +1517,13 @@ namespace Bime
 
                 if (ErrorDt.Rows.Count > 0)
                 {
-                    Helper mp = new Helper();
                     ErrorDt.TableName = "ErrorTable";
                     DataSet ds = new DataSet();
                     ds.Tables.Add(ErrorDt);
                     Class_PolicyHolder classp = new Class_PolicyHolder();
                     Class_PolicyHolder.PolicyFeilds fPolicy = new Class_PolicyHolder.PolicyFeilds();
                     classp.GetOnce(fPolicy);
-                    mp.exportToExcel(ds, Environment.GetFolderPath(System.Environment.SpecialFolder.Desktop) + "/Family_Error_" + fPolicy.ContractNum.Replace("/", "_") + "_" + DateTime.Now.ToShortDateString().Replace("/", "_") + ".xls");
+                    helper.exportToExcel(ds, Environment.GetFolderPath(System.Environment.SpecialFolder.Desktop) + "/Family_Error_" + fPolicy.ContractNum.Replace("/", "_") + "_" + DateTime.Now.ToShortDateString().Replace("/", "_") + ".xls");
                     FarsiMessageBox.MsgBox.ShowMessage(0, "ردیف های مشکل دار در فایلی به نام Family_Error_  \n روی دسکتاپ ذخیره شده است که پس از اصلاح میتوانید مجددا فایل را در برنامه وارد کنید", "هشدار", "پیام بسته شود", "", "",
                          System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning,
                          System.Windows.Forms.MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign);

@@ -75,7 +75,7 @@ namespace Bime
                 {
                     ErrorDesc = "اطلاعات وارد شده تکراری می باشند";
                 }
-                ErrorCount = ++ErrorCount;
+                ErrorCount++;
                 return false;
             }
             finally
@@ -135,7 +135,7 @@ namespace Bime
             }
             catch (Exception)
             {
-                ErrorCount = ++ErrorCount;
+                ErrorCount++;
                 return false;
             }
             finally
@@ -186,7 +186,7 @@ namespace Bime
             }
             catch (Exception)
             {
-                ErrorCount = ++ErrorCount;
+                ErrorCount++;
                 return false;
             }
             finally
@@ -490,7 +490,6 @@ namespace Bime
         public void GetOnce(string personel_cod, MainFeilds myFeilds)
         {
             DataTable dt = new DataTable();
-            OleDbDataAdapter ds = new OleDbDataAdapter();
 
             // personel_cod must not be null, because ToString is called on it before EscapeSql.
             String strSQL = "select * from Main where PersonelCode='" + EscapeSql(personel_cod.ToString()) + "'";
@@ -552,7 +551,6 @@ namespace Bime
         public DataTable GetParent(string personel_cod)
         {
             DataTable dt = new DataTable();
-            OleDbDataAdapter ds = new OleDbDataAdapter();
 
             // The same value is matched against both the personnel code and the row number, so
             // either can be passed.
@@ -614,7 +612,6 @@ namespace Bime
             cmd.Parameters.Add(new OleDbParameter("RadifBimehShodeh", RadifBimehShodeh ?? ""));
             cmd.ExecuteNonQuery();
             myAccess.Close();
-            return;
         }
 
         public void CloseConnectionToDB()
@@ -631,7 +628,6 @@ namespace Bime
             try
             {
                 DataTable dt = new DataTable();
-                OleDbDataAdapter ds = new OleDbDataAdapter();
                 // Heads only, CodeNesbat "01", in the column order used for export.
                 String strSQL = "SELECT PersonelCode, Name, Family, FatherName, DateOfBirth, ShomareShenasnameh, CodeMelli, EmploymentDate, CodeJensiat, MaritalStatus, KindCode, FirstInsuranceId, ShomareDaftarcheBim, BANK_ID, ACCOUNT_CODE, TEL_NUM, MOBILE_NUM,IBAN_NUM,ExpDate FROM Main WHERE (CodeNesbat = '01') ORDER BY PersonelCode";
                 myAccess.Open();
@@ -653,7 +649,6 @@ namespace Bime
             try
             {
                 DataTable dt = new DataTable();
-                OleDbDataAdapter ds = new OleDbDataAdapter();
                 // IIf falls back to the row's own number when it has no head number, so every row
                 // gets a grouping key.
                 String strSQL = "SELECT IIf(ISNULL([Main.RadifBimehShodehAsli]), Main.RadifBimehShodeh, Main.RadifBimehShodehAsli) AS RadifBimeShodeAsli, Main.CodeNesbat, Main.Name, Main.Family, Main.FatherName, Main.DateOfBirth, Main.ShomareShenasnameh, Main.CodeMelli, Main.SubordinateCode, Main.MaritalStatus, Main.FirstInsuranceId, Main.ShomareDaftarcheBim, Main.ExpDate FROM Main WHERE (Main.CodeNesbat = '02') OR (Main.CodeNesbat <> '01') AND ('02' <> '01') ORDER BY Main.RadifBimehShodeh";
