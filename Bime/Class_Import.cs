@@ -5,12 +5,6 @@ using System.Windows.Forms;
 using System.Collections.Generic;
 using System.Linq;
 using System.IO;
-using System.Data.Common;
-using System.Windows.Forms.VisualStyles;
-using ConvertToExcel;
-using System.IO.Compression;
-using System.Security.Cryptography;
-using Bime;
 namespace Bime
 {
     class Class_Import
