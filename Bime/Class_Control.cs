@@ -64,12 +64,12 @@ namespace Bime
             Class_Main.MainFeilds Fields = new Class_Main.MainFeilds();
             Class_Main Main = new Class_Main();
 
-            DataTable dttLogCount = Main.GetAll_SubMain(RadifeBimeShodeAsli);
+            DataTable dtSubMain = Main.GetAll_SubMain(RadifeBimeShodeAsli);
 
             int flagCnt = 0;
             string FlagDat = "";
             string wrongDat = "خطا در نوع مقدار ورودی";
-            for (int i = 0; i < dttLogCount.Rows.Count; i++)
+            for (int i = 0; i < dtSubMain.Rows.Count; i++)
             {
                 // flg and FlagDat are reset for each row, so one bad dependant does not mark the
                 // following rows as failed. MainFlg is never reset, so the result is false if any
@@ -84,13 +84,13 @@ namespace Bime
                     // Each check below records its failure in FlagDat, so only the message of the
                     // last failing field in a row reaches the error log. flg, however, stays false
                     // if any field failed.
-                    if (dttLogCount.Rows[i]["CodeJensiat"].ToString() != null && CntrlCodJensiat(dttLogCount.Rows[i]["CodeJensiat"].ToString()) == "")
+                    if (dtSubMain.Rows[i]["CodeJensiat"].ToString() != null && CntrlCodJensiat(dtSubMain.Rows[i]["CodeJensiat"].ToString()) == "")
                     {
-                        Fields.CodeJensiat_FK = dttLogCount.Rows[i]["CodeJensiat"].ToString();
+                        Fields.CodeJensiat_FK = dtSubMain.Rows[i]["CodeJensiat"].ToString();
                     }
                     else
                     {
-                        FlagDat = CntrlCodJensiat(dttLogCount.Rows[i]["CodeJensiat"].ToString());
+                        FlagDat = CntrlCodJensiat(dtSubMain.Rows[i]["CodeJensiat"].ToString());
                         flg = false;
                         flagCnt++;
                     }
@@ -105,13 +105,13 @@ namespace Bime
                 }
                 try
                 {
-                    if (CntrlNam(dttLogCount.Rows[i]["NAME"].ToString()) == "")
+                    if (CntrlNam(dtSubMain.Rows[i]["NAME"].ToString()) == "")
                     {
-                        Fields.FName = dttLogCount.Rows[i]["NAME"].ToString();
+                        Fields.FName = dtSubMain.Rows[i]["NAME"].ToString();
                     }
                     else
                     {
-                        FlagDat = CntrlNam(dttLogCount.Rows[i]["NAME"].ToString());
+                        FlagDat = CntrlNam(dtSubMain.Rows[i]["NAME"].ToString());
                         flg = false;
                         flagCnt++;
                     }
@@ -125,13 +125,13 @@ namespace Bime
                 //نام خانوادگی
                 try
                 {
-                    if (CntrlFamily(dttLogCount.Rows[i]["family"].ToString()) == "")
+                    if (CntrlFamily(dtSubMain.Rows[i]["family"].ToString()) == "")
                     {
-                        Fields.LName = dttLogCount.Rows[i]["family"].ToString();
+                        Fields.LName = dtSubMain.Rows[i]["family"].ToString();
                     }
                     else
                     {
-                        FlagDat = CntrlFamily(dttLogCount.Rows[i]["family"].ToString());
+                        FlagDat = CntrlFamily(dtSubMain.Rows[i]["family"].ToString());
                         flg = false;
                         flagCnt++;
                     }
@@ -147,13 +147,13 @@ namespace Bime
                 {
                     // Slashes are removed first, so a stored value like 1370/05/12 reaches
                     // CntrlDate as the 8-digit string 13700512.
-                    if (CntrlDate(dttLogCount.Rows[i]["DateOfBirth"].ToString().Replace("/", "")) == "")
+                    if (CntrlDate(dtSubMain.Rows[i]["DateOfBirth"].ToString().Replace("/", "")) == "")
                     {
-                        Fields.BirthDat = dttLogCount.Rows[i]["DateOfBirth"].ToString();
+                        Fields.BirthDat = dtSubMain.Rows[i]["DateOfBirth"].ToString();
                     }
                     else
                     {
-                        FlagDat = CntrlDate(dttLogCount.Rows[i]["DateOfBirth"].ToString().Replace("/", ""));
+                        FlagDat = CntrlDate(dtSubMain.Rows[i]["DateOfBirth"].ToString().Replace("/", ""));
                         flg = false;
                         flagCnt++;
                     }
@@ -170,13 +170,13 @@ namespace Bime
                 //شماره شناسنامه
                 try
                 {
-                    if (CntrlShomareShenasnameh(dttLogCount.Rows[i]["shomareShenasnameh"].ToString()) == "")
+                    if (CntrlShomareShenasnameh(dtSubMain.Rows[i]["shomareShenasnameh"].ToString()) == "")
                     {
-                        Fields.Id_Num = dttLogCount.Rows[i]["shomareShenasnameh"].ToString();
+                        Fields.Id_Num = dtSubMain.Rows[i]["shomareShenasnameh"].ToString();
                     }
                     else
                     {
-                        FlagDat = CntrlShomareShenasnameh(dttLogCount.Rows[i]["shomareShenasnameh"].ToString());
+                        FlagDat = CntrlShomareShenasnameh(dtSubMain.Rows[i]["shomareShenasnameh"].ToString());
                         flg = false;
                         flagCnt++;
                     }
@@ -190,13 +190,13 @@ namespace Bime
                 //شماره دفترچه بیمه    
                 try
                 {
-                    if (CntrlShomareDaftarcheBim(dttLogCount.Rows[i]["shomareDaftarcheBim"].ToString()) == "")
+                    if (CntrlShomareDaftarcheBim(dtSubMain.Rows[i]["shomareDaftarcheBim"].ToString()) == "")
                     {
-                        Fields.INbook_Num = dttLogCount.Rows[i]["shomareDaftarcheBim"].ToString();
+                        Fields.INbook_Num = dtSubMain.Rows[i]["shomareDaftarcheBim"].ToString();
                     }
                     else
                     {
-                        FlagDat = CntrlShomareDaftarcheBim(dttLogCount.Rows[i]["shomareDaftarcheBim"].ToString());
+                        FlagDat = CntrlShomareDaftarcheBim(dtSubMain.Rows[i]["shomareDaftarcheBim"].ToString());
                         flg = false;
                         flagCnt++;
                     }
@@ -212,13 +212,13 @@ namespace Bime
                 //کدنسبت
                 try
                 {
-                    if (dttLogCount.Rows[i]["Codenesbat"].ToString() != null && CntrlCodeNesbat(dttLogCount.Rows[i]["Codenesbat"].ToString()) == "")
+                    if (dtSubMain.Rows[i]["Codenesbat"].ToString() != null && CntrlCodeNesbat(dtSubMain.Rows[i]["Codenesbat"].ToString()) == "")
                     {
-                        Fields.CodeNesbat_FK = dttLogCount.Rows[i]["Codenesbat"].ToString();
+                        Fields.CodeNesbat_FK = dtSubMain.Rows[i]["Codenesbat"].ToString();
                     }
                     else
                     {
-                        FlagDat = CntrlCodeNesbat(dttLogCount.Rows[i]["Codenesbat"].ToString());
+                        FlagDat = CntrlCodeNesbat(dtSubMain.Rows[i]["Codenesbat"].ToString());
                         flg = false;
                         flagCnt++;
                     }
@@ -235,13 +235,13 @@ namespace Bime
                 //نام پدر
                 try
                 {
-                    if (CntrlFatherNam(dttLogCount.Rows[i]["FatherName"].ToString()) == "")
+                    if (CntrlFatherNam(dtSubMain.Rows[i]["FatherName"].ToString()) == "")
                     {
-                        Fields.Father_Fnam = dttLogCount.Rows[i]["FatherName"].ToString();
+                        Fields.Father_Fnam = dtSubMain.Rows[i]["FatherName"].ToString();
                     }
                     else
                     {
-                        FlagDat = CntrlFatherNam(dttLogCount.Rows[i]["FatherName"].ToString());
+                        FlagDat = CntrlFatherNam(dtSubMain.Rows[i]["FatherName"].ToString());
                         flg = false;
                         flagCnt++;
                     }
@@ -255,16 +255,16 @@ namespace Bime
                 //FirstInsuranceId بیمه  
                 try
                 {
-                    if (dttLogCount.Rows[i]["FirstInsuranceId"].ToString() != null && CntrlInssrnc_Id(dttLogCount.Rows[i]["FirstInsuranceId"].ToString()) == "")
+                    if (dtSubMain.Rows[i]["FirstInsuranceId"].ToString() != null && CntrlInssrnc_Id(dtSubMain.Rows[i]["FirstInsuranceId"].ToString()) == "")
                     {
                         // int.Parse runs only after CntrlInssrnc_Id has returned "". A non-numeric
                         // value that is not empty and not "0" still passes that check, throws
                         // here, and ends in the catch.
-                        Fields.Insrnc_IdFk = int.Parse(dttLogCount.Rows[i]["FirstInsuranceId"].ToString());
+                        Fields.Insrnc_IdFk = int.Parse(dtSubMain.Rows[i]["FirstInsuranceId"].ToString());
                     }
                     else
                     {
-                        FlagDat = CntrlInssrnc_Id(dttLogCount.Rows[i]["FirstInsuranceId"].ToString());
+                        FlagDat = CntrlInssrnc_Id(dtSubMain.Rows[i]["FirstInsuranceId"].ToString());
                         flg = false;
                         flagCnt++;
                     }
@@ -279,9 +279,9 @@ namespace Bime
                 //کد ملی   
                 try
                 {
-                    if (is_valid_melli_cod(dttLogCount.Rows[i]["CodeMelli"].ToString()))
+                    if (is_valid_melli_cod(dtSubMain.Rows[i]["CodeMelli"].ToString()))
                     {
-                        Fields.Meli_Cod = dttLogCount.Rows[i]["CodeMelli"].ToString();
+                        Fields.Meli_Cod = dtSubMain.Rows[i]["CodeMelli"].ToString();
                     }
                     else
                     {
@@ -300,13 +300,13 @@ namespace Bime
                 //کد تابعیت
                 try
                 {
-                    if (dttLogCount.Rows[i]["SubordinateCode"].ToString() != null && (CntrlSubordinateCod(dttLogCount.Rows[i]["SubordinateCode"].ToString()) == ""))
+                    if (dtSubMain.Rows[i]["SubordinateCode"].ToString() != null && (CntrlSubordinateCod(dtSubMain.Rows[i]["SubordinateCode"].ToString()) == ""))
                     {
-                        Fields.SubordinateCod_FK = dttLogCount.Rows[i]["SubordinateCode"].ToString();
+                        Fields.SubordinateCod_FK = dtSubMain.Rows[i]["SubordinateCode"].ToString();
                     }
                     else
                     {
-                        FlagDat = CntrlSubordinateCod(dttLogCount.Rows[i]["SubordinateCode"].ToString());
+                        FlagDat = CntrlSubordinateCod(dtSubMain.Rows[i]["SubordinateCode"].ToString());
                         flg = false;
                         flagCnt++;
                     }
@@ -325,14 +325,14 @@ namespace Bime
                 {
                     // An empty marital code is rejected here before int.Parse can throw, so it is
                     // reported with ERR_MARITAL rather than the generic message.
-                    if (dttLogCount.Rows[i]["MaritalStatus"].ToString() != null && dttLogCount.Rows[i]["MaritalStatus"].ToString() != "" && (CntrlMaritalCod(dttLogCount.Rows[i]["MaritalStatus"].ToString())) == "")
+                    if (dtSubMain.Rows[i]["MaritalStatus"].ToString() != null && dtSubMain.Rows[i]["MaritalStatus"].ToString() != "" && (CntrlMaritalCod(dtSubMain.Rows[i]["MaritalStatus"].ToString())) == "")
 
                     {
-                        Fields.Marital_Cod = int.Parse(dttLogCount.Rows[i]["MaritalStatus"].ToString());
+                        Fields.Marital_Cod = int.Parse(dtSubMain.Rows[i]["MaritalStatus"].ToString());
                     }
                     else
                     {
-                        FlagDat = CntrlMaritalCod(dttLogCount.Rows[i]["MaritalStatus"].ToString());
+                        FlagDat = CntrlMaritalCod(dtSubMain.Rows[i]["MaritalStatus"].ToString());
                         flg = false;
                         flagCnt++;
                     }
@@ -350,13 +350,13 @@ namespace Bime
                     // The expiry date is optional. After removing "/" and "_" (the mask
                     // placeholder), an empty value is accepted. A non-empty value must pass the
                     // full date check.
-                    if (CntrlDate(dttLogCount.Rows[i]["ExpDate"].ToString().Replace("/", "")) == "" || string.IsNullOrEmpty(dttLogCount.Rows[i]["ExpDate"].ToString().Replace("/", "").Replace("_", "")))
+                    if (CntrlDate(dtSubMain.Rows[i]["ExpDate"].ToString().Replace("/", "")) == "" || string.IsNullOrEmpty(dtSubMain.Rows[i]["ExpDate"].ToString().Replace("/", "").Replace("_", "")))
                     {
-                        Fields.BirthDat = dttLogCount.Rows[i]["ExpDate"].ToString();
+                        Fields.BirthDat = dtSubMain.Rows[i]["ExpDate"].ToString();
                     }
                     else
                     {
-                        FlagDat = CntrlDate(dttLogCount.Rows[i]["ExpDate"].ToString().Replace("/", ""));
+                        FlagDat = CntrlDate(dtSubMain.Rows[i]["ExpDate"].ToString().Replace("/", ""));
                         flg = false;
                         flagCnt++;
                     }
@@ -374,15 +374,15 @@ namespace Bime
                     Class_Errors.ErrorLOgFeilds ErrOBj = new Class_Errors.ErrorLOgFeilds();
                     ErrOBj.ErrCode = "1006";
                     ErrOBj.ErrDes = "تحت تکفل: " + FlagDat;
-                    ErrOBj.ErrRadifBimehShodeh = dttLogCount.Rows[i]["RadifBimehShodeh"].ToString();
+                    ErrOBj.ErrRadifBimehShodeh = dtSubMain.Rows[i]["RadifBimehShodeh"].ToString();
                     CntrlErr.Insert(ErrOBj);
                     MainFlg = false;
                     // The status is written per row, so a row keeps the result of its latest check
                     // even when other rows fail.
-                    Main.UpdateRecordStatus(dttLogCount.Rows[i]["RadifBimehShodeh"].ToString(), 2);
+                    Main.UpdateRecordStatus(dtSubMain.Rows[i]["RadifBimehShodeh"].ToString(), 2);
                 }
                 else
-                    Main.UpdateRecordStatus(dttLogCount.Rows[i]["RadifBimehShodeh"].ToString(), 1);
+                    Main.UpdateRecordStatus(dtSubMain.Rows[i]["RadifBimehShodeh"].ToString(), 1);
 
             }
             return MainFlg;
@@ -843,9 +843,9 @@ namespace Bime
                 // The expected format is four parts separated by "/": a four-digit year, a
                 // three-digit branch code, an agent code and a serial number. Only the year and
                 // the branch code are range-checked.
-                string[] rahad = ContractNumber.Split(delimiterChars);
+                string[] contractParts = ContractNumber.Split(delimiterChars);
 
-                if (rahad.Length != 4)
+                if (contractParts.Length != 4)
                 {
                     return @"فرمت شماره قرارداد مشکل دارد 
                             فرمت صحیح شماره قرارداد به شکل زیر است
@@ -856,9 +856,9 @@ namespace Bime
                     // A non-numeric year or branch code makes int.Parse throw, and the catch below
                     // reports it with the general message. For example, "1395/123/45/6" passes,
                     // while "1379/123/45/6" fails on the year.
-                    if (int.Parse(rahad[0]) > 1400 || int.Parse(rahad[0]) < 1380)
+                    if (int.Parse(contractParts[0]) > 1400 || int.Parse(contractParts[0]) < 1380)
                         return "سال شماره قرارداد را صحیح وارد کنید";
-                    if (int.Parse(rahad[1]) > 999 || int.Parse(rahad[1]) < 100)
+                    if (int.Parse(contractParts[1]) > 999 || int.Parse(contractParts[1]) < 100)
                         return "شماره قرارداد صحیح را وارد کنید";
                 }
             }
@@ -1737,15 +1737,15 @@ namespace Bime
                 {
                     return ERR_Mob;
                 }
-                Int32 td = Int32.Parse(P_Mobile_Num.Substring(2, 1));
-                Int32 td4 = Int32.Parse(P_Mobile_Num.Substring(3, 1));
-                if (td > 3)
+                Int32 thirdDigit = Int32.Parse(P_Mobile_Num.Substring(2, 1));
+                Int32 fourthDigit = Int32.Parse(P_Mobile_Num.Substring(3, 1));
+                if (thirdDigit > 3)
                 {
                     return ERR_Mob;
                 }
-                else if (td == 2)
+                else if (thirdDigit == 2)
                 {
-                    if (td4 == 0)
+                    if (fourthDigit == 0)
                     {
                         return ERR_Mob;
                     }

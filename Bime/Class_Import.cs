@@ -836,7 +836,7 @@ namespace Bime
             OleDbCommand myCommand = new OleDbCommand();
             int errCount = 0;
             bool flag = false;
-            int heightversion = 1;
+            int importResult = 1;
             int returnStatus = 0;
             try
             {
@@ -941,8 +941,8 @@ namespace Bime
 
                     }
                     if (dt.Rows.Count < 1)
-                        heightversion = -1;
-                    if (heightversion != 2)
+                        importResult = -1;
+                    if (importResult != 2)
                     {
                         int i = 1;
                         if (flag)
@@ -1143,7 +1143,7 @@ namespace Bime
                                     ErrorDt.Rows.Add(dt.Rows[i].ItemArray);
                                     // The return value reflects the last failure only: an OLE DB
                                     // error sets 0 and any other error sets 1.
-                                    heightversion = 0;
+                                    importResult = 0;
                                     if (ex.Message == "The changes you requested to the table were not successful because they would create duplicate values in the index, primary key, or relationship.  Change the data in the field or fields that contain duplicate data, remove the index, or redefine the index to permit duplicate entries and try again.")
                                     {
                                     }
@@ -1154,7 +1154,7 @@ namespace Bime
                             {
                                 ErrorDt.Rows.Add(dt.Rows[i].ItemArray);
                                 errCount++;
-                                heightversion = 1;                                
+                                importResult = 1;                                
                             }
                         }
                     }
@@ -1220,7 +1220,7 @@ namespace Bime
                 return returnStatus;
             }
             
-            return heightversion;
+            return importResult;
         }
 
         /// <summary>
@@ -1230,7 +1230,7 @@ namespace Bime
         public int Import_ExcelFileChild(string excelConnStr, ref int ImportedCount, string FileMainPath, string List_No)
         {
             Helper helper = new Helper();
-            int heightversion = 1;
+            int importResult = 1;
             DataTable ErrorDt = new DataTable();
             OleDbConnection myexcelConncheck = new OleDbConnection(excelConnStr);
             Class_Main.MainFeilds f = new Class_Main.MainFeilds();
@@ -1288,7 +1288,7 @@ namespace Bime
                 int Polistype = fPolicy.ListType;
                 long lngLastMelicod = mainClass.GetLastNCode();
                 myClass.Close();
-                if (heightversion != 2)
+                if (importResult != 2)
                 {
                     int i = 1;
                     if (flag)
@@ -1471,7 +1471,7 @@ namespace Bime
                         {
                             ErrorDt.Rows.Add(dt.Rows[i].ItemArray);
                             errCount++;
-                            heightversion = 0;
+                            importResult = 0;
                             if (ex.Message == "The changes you requested to the table were not successful because they would create duplicate values in the index, primary key, or relationship.  Change the data in the field or fields that contain duplicate data, remove the index, or redefine the index to permit duplicate entries and try again.")
                             {
                             }
@@ -1499,7 +1499,7 @@ namespace Bime
             catch
             {
                 // The return value is set to 0 when dropping the staging table fails.
-                heightversion = 0;
+                importResult = 0;
             }
             myClass.Close();
             myexcelConncheck.Close();
@@ -1523,7 +1523,7 @@ namespace Bime
                          System.Windows.Forms.MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign);
                 }
             }
-            return heightversion;
+            return importResult;
         }
     }
 }

@@ -344,7 +344,7 @@ namespace Bime
                 int i = 1;
                 while (odr.Read())
                 {
-                    String radifasli = odr[0].ToString();
+                    String radifGhabli = odr[0].ToString();
                     // Each update runs on the same connection while the reader is still open, so
                     // the reader's rows must not be changed in a way that alters what it returns.
                     OleDbCommand cmdupdate = new OleDbCommand("update  Main set RadifBimehShodeh=?,RadifBimehShodehAsli=?,PersonelCode=? where RadifBimehShodeh=?", myAccess.oledbconn);
@@ -356,7 +356,7 @@ namespace Bime
                     cmdupdate.Parameters.Add(new OleDbParameter("RadifBimehShodeh", radifJadid));//خود رادیف شماره بیمه شده
                     cmdupdate.Parameters.Add(new OleDbParameter("RadifBimehShodehAsli", PersonelCodeJadid + "00"));//رادیف بیمه شده اصلی
                     cmdupdate.Parameters.Add(new OleDbParameter("PersonelCode", kdpersonli));//کد پرسنلی
-                    cmdupdate.Parameters.Add(new OleDbParameter("radifasli", radifasli));
+                    cmdupdate.Parameters.Add(new OleDbParameter("radifGhabli", radifGhabli));
 
                     cmdupdate.ExecuteNonQuery();
                     i++;
@@ -390,7 +390,7 @@ namespace Bime
                 int i = 1;
                 while (odr.Read())
                 {
-                    String radifasli = odr[0].ToString();
+                    String radifGhabli = odr[0].ToString();
                     OleDbCommand cmdupdate = new OleDbCommand("update  Main set RadifBimehShodeh=?,RadifBimehShodehAsli=?,PersonelCode=? where RadifBimehShodeh=?", myAccess.oledbconn);
                     // Same numbering as UpdateSubMainRadif. For example, the new code "0012345678"
                     // with i = 3 gives "001234567803".
@@ -400,7 +400,7 @@ namespace Bime
                     // Here the dependent's personnel code becomes its own new row number, not the
                     // head's personnel code.
                     cmdupdate.Parameters.Add(new OleDbParameter("PersonelCode", radifJadid));//کد پرسنلی
-                    cmdupdate.Parameters.Add(new OleDbParameter("radifasli", radifasli));
+                    cmdupdate.Parameters.Add(new OleDbParameter("radifGhabli", radifGhabli));
 
                     cmdupdate.ExecuteNonQuery();
                     i++;

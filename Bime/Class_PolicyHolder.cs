@@ -104,10 +104,10 @@ namespace Bime
             string myStr = "0";
             OleDbCommand command = new OleDbCommand("SELECT     COUNT(*) AS Expr1 FROM  Main ", this.myAccess.oledbconn);
             this.myAccess.Open();
-            object obj2 = command.ExecuteScalar();
-            if (obj2 != null)
+            object result = command.ExecuteScalar();
+            if (result != null)
             {
-                myStr = obj2.ToString();
+                myStr = result.ToString();
             }
             this.myAccess.Close();
             return myStr;
@@ -120,10 +120,10 @@ namespace Bime
             // CountFamily. So CountAsli plus CountFamily can be less than CountAll.
             OleDbCommand command = new OleDbCommand("SELECT COUNT(*) AS Expr1 FROM  Main where CodeNesbat='01'", this.myAccess.oledbconn);
             this.myAccess.Open();
-            object obj2 = command.ExecuteScalar();
-            if (obj2 != null)
+            object result = command.ExecuteScalar();
+            if (result != null)
             {
-                myStr = obj2.ToString();
+                myStr = result.ToString();
             }
             this.myAccess.Close();
             return myStr;
@@ -138,10 +138,10 @@ namespace Bime
             string myStr = "0";
             OleDbCommand command = new OleDbCommand("SELECT  COUNT(*) AS Expr1 FROM  Main where CodeNesbat <>'01'", this.myAccess.oledbconn);
             this.myAccess.Open();
-            object obj2 = command.ExecuteScalar();
-            if (obj2 != null)
+            object result = command.ExecuteScalar();
+            if (result != null)
             {
-                myStr = obj2.ToString();
+                myStr = result.ToString();
             }
             this.myAccess.Close();
             return myStr;
