@@ -835,7 +835,7 @@ namespace Bime
             Class_Connect myClass = new Class_Connect();
             OleDbCommand myCommand = new OleDbCommand();
             int errCount = 0;
-            bool flag = false;
+            bool readFromXml = false;
             int importResult = 1;
             int returnStatus = 0;
             try
@@ -889,14 +889,14 @@ namespace Bime
                     StreamReader s = new StreamReader(FileMainPath);
                     Stream stream = s.BaseStream;
                     // Fallback for XML spreadsheets. The reader uses the first row as the header,
-                    // so data starts at row 0, which is why flag moves the start index.
+                    // so data starts at row 0, which is why readFromXml moves the start index.
                     ds = ConvertToExcel.ExcelImport.ImportExcelXML(stream, true, true);
                     s.Close();
                     dt = ds.Tables[0];
                     ErrorDt = dt.Clone();
                     dt.Columns[14].ColumnName = "account_code";
                     dt.Columns[0].ColumnName = "PersonelCode";
-                    flag = true;
+                    readFromXml = true;
                 }
                 // Counts rows whose account_code is exactly 16 characters and ends in 0. The ratio
                 // below is taken over all rows, header row included, so with 10 rows and 9 matches
@@ -945,7 +945,7 @@ namespace Bime
                     if (importResult != 2)
                     {
                         int i = 1;
-                        if (flag)
+                        if (readFromXml)
                         {
                             i = 0;
                         }
@@ -1084,7 +1084,7 @@ namespace Bime
                                         // Only the first data row is run through MainControl.
                                         // Choosing the guide or cancel ends the loop, and rows
                                         // already inserted stay in place.
-                                        if (i == (flag ? 0 : 1))
+                                        if (i == (readFromXml ? 0 : 1))
                                         {
                                             string strerr = controlclass.MainControl(f, ListType);
                                             if (strerr.Length > 5)
@@ -1165,7 +1165,7 @@ namespace Bime
             try
             {
                 myClass.Open();
-                if (!flag)
+                if (!readFromXml)
                 {
                     OleDbCommand myCmd = new OleDbCommand(" drop table   Main2 ", myClass.oledbconn);
                     myCmd.ExecuteNonQuery();
@@ -1238,7 +1238,7 @@ namespace Bime
             Class_Connect myClass = new Class_Connect();
             OleDbCommand myCommand = new OleDbCommand();
             int errCount = 0;
-            bool flag = false;
+            bool readFromXml = false;
             try
             {
                 myClass.Open();
@@ -1280,7 +1280,7 @@ namespace Bime
                     s.Close();
                     dt = ds.Tables[0];
                     ErrorDt = dt.Clone();
-                    flag = true;
+                    readFromXml = true;
                 }
                 Class_PolicyHolder p = new Class_PolicyHolder();
                 Class_PolicyHolder.PolicyFeilds fPolicy = new Class_PolicyHolder.PolicyFeilds();
@@ -1291,7 +1291,7 @@ namespace Bime
                 if (importResult != 2)
                 {
                     int i = 1;
-                    if (flag)
+                    if (readFromXml)
                     {
                         i = 0;
                     }
@@ -1423,7 +1423,7 @@ namespace Bime
                                     f.PersonnelCode = f.RadifBimehShodeh_Num;
                                     // Only the first data row is checked with MainControlChilds.
                                     // The guide and cancel choices stop the import.
-                                    if (i == (flag ? 0 : 1))
+                                    if (i == (readFromXml ? 0 : 1))
                                     {
                                         string strerr = controlclass.MainControlChilds(f);
                                         if (strerr.Length > 5)
@@ -1485,11 +1485,11 @@ namespace Bime
                 }
             }
             // Main2 is dropped only when it was created from the sheet. When the XML fallback was
-            // used (flag set), no Main2 table was made.
+            // used (readFromXml set), no Main2 table was made.
             myClass.Open();
             try
             {
-                if(!flag)
+                if(!readFromXml)
                 {
                     OleDbCommand myCmd = new OleDbCommand(" drop table   Main2 ", myClass.oledbconn);
                     myCmd.ExecuteNonQuery();
